@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+
+using GALDADEX.Service.Pub;
+
+namespace GALDADEX.Service.SJCX
+{
+    //设置总是返回错误明细，方便在客户端调试，上线时请注释！
+    [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults = true,
+         InstanceContextMode = System.ServiceModel.InstanceContextMode.Single
+        )]
+    public class SJCXService : ISJCXService
+    {
+
+        public void DoWork()
+        {
+            return;
+        }
+
+        /// <summary>
+        /// 测试接口
+        /// </summary>
+        /// <returns></returns>
+        public string Ping()
+        {
+            return "Hello!";
+        }
+
+
+        /// <summary>
+        /// 查询主题，返回概要信息
+        /// </summary>
+        /// <param name="ls_QueryStr"></param>
+        /// <param name="vs_Result"></param>
+        /// <returns></returns>
+        public string ClientDataQuery(string ls_QueryStr , ref string vs_Result)
+        {
+            string vsMag = string.Empty;
+
+            string lsMsg = string.Empty;
+
+            //查询核心
+            SJCXCore qCore = new SJCXCore();
+
+            //查询
+            vsMag = qCore.DataQuery(ls_QueryStr, "", ref vs_Result);
+
+            //记录查询记录
+            lsMsg = qCore.AddSCJL("", "", ls_QueryStr, vs_Result);
+
+            if (!string.IsNullOrEmpty(lsMsg))
+                vsMag += "\n" + lsMsg;
+
+            return vsMag;
+        }
+    }
+}
