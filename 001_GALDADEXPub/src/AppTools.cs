@@ -1121,6 +1121,7 @@ namespace GALDADEX.Pub
                 {
                     if (string.Compare(m.Text, strPath, true) == 0)
                     {
+                        if (IsCreate) return m as ToolStripMenuItem;
                         return GetMenuItem(m as ToolStripMenuItem, vsMenuPath);
 
                     }
