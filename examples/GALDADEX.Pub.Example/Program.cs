@@ -120,11 +120,11 @@ namespace GALDADEX.Pub.Example
                     lTools.Items.Add("修改", null, delegate { lArchive.ModiData(); });
                     lTools.Items.Add("复制", null, delegate { lArchive.CopyTo(); });
                     lTools.Items.Add("删除", null, delegate { lArchive.DeleteData(); });
-                    ToolStripTextBox lSeek = new ToolStripTextBox();
-                    lSeek.ToolTipText = "查找（回车）";
-                    lSeek.Size = new Size(100, 21);
+                    //查找：输入编码或名称后回车
+                    TextBox lSeek = new TextBox();
+                    lSeek.Dock = DockStyle.Top;
                     lSeek.KeyDown += delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter) lArchive.Filter(lSeek.Text); };
-                    lTools.Items.Add(lSeek);
+                    lSheet.Controls.Add(lSeek);
                     lSheet.Controls.Add(lTools);
                     ExampleTree lTree = new ExampleTree();
                     lArchive.Init(lTree, new ExampleList(lTree), new ExampleDetail(lTree));
@@ -265,7 +265,7 @@ namespace GALDADEX.Pub.Example
         public override string GetFilterKeyString(string vsSeek)
         {
             foreach (KeyValuePair<string, string> lItem in iTree.Items)
-                if (lItem.Value.Contains(vsSeek)) return lItem.Key;
+                if (lItem.Key == vsSeek || lItem.Value.Contains(vsSeek)) return lItem.Key;
             return "";
         }
     }
