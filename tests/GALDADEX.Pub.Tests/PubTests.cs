@@ -167,7 +167,7 @@ namespace GALDADEX.Pub.Tests
                 Assert.Equal("删除成功！", dialogs.Messages.Last());
             }
             Assert.Equal("0101", tree.SelectedNode.Tag);
-            Assert.Equal(1, tree.SelectedNode.Nodes.Count);
+            Assert.Single(tree.SelectedNode.Nodes);
             Assert.Equal("列表 0101 6 True", Detail.Log.Last());
         }
 
