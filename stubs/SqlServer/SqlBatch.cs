@@ -269,9 +269,16 @@ namespace SqlServerStandIn
             if (lsFirst == "set" || lsFirst == "go" || lsFirst == "use" || lsFirst == "print") return null;
             s = Regex.Replace(s, @"\bisnull\s*\(", "ifnull(", I);
             s = Regex.Replace(s, @"^delete\s+(?!from\b)", "delete from ", I);
-            Match top = Regex.Match(s, @"^select\s+(distinct\s+)?top\s+\(?\s*(\d+)\s*\)?\s", I);
-            if (top.Success)
-                s = "select " + top.Groups[1].Value + s.Substring(top.Length) + " limit " + top.Groups[2].Value;
+            Match top;
+            while ((top = Regex.Match(s, @"\bselect\s+(distinct\s+)?top\s+\(?\s*(\d+)\s*\)?\s", I)).Success)
+            {
+                // the select ends at the parenthesis that closes around it, else at the end of the statement
+                int[] depth = Depths(s);
+                int liEnd = top.Index;
+                while (liEnd < s.Length && depth[liEnd + 1] >= depth[top.Index]) liEnd++;
+                s = s.Substring(0, top.Index) + "select " + top.Groups[1].Value + s.Substring(top.Index + top.Length, liEnd - top.Index - top.Length)
+                    + " limit " + top.Groups[2].Value + " " + s.Substring(liEnd);
+            }
             if (s.Contains("*=")) s = OuterJoin(s);
             s = Regex.Replace(s, "(\u0001\\d+\u0002)\\s*\\+(?!=)", "$1 || ");
             s = Regex.Replace(s, "(?<![+<>=!*/-])\\+\\s*(?=\u0001\\d+\u0002)", "|| ");
