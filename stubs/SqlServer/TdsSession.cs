@@ -108,15 +108,25 @@ namespace SqlServerStandIn
                         if ((liStatus & 0x08) != 0) EndTransaction(false); // reset of a pooled connection
                         TdsOut o = new TdsOut();
                         bool lbClose = false;
-                        switch (liType)
+                        try
                         {
-                            case 0x12: PreLogin(o); break;
-                            case 0x10: lbClose = !Login(new TdsIn(vData), o); break;
-                            case 0x01: Batch(new TdsIn(vData), o); break;
-                            case 0x03: Rpc(new TdsIn(vData), o); break;
-                            case 0x0E: TransactionManager(new TdsIn(vData), o); break;
-                            case 0x06: o.Done(0xFD, 0x20, 0, 0); break;
-                            default: o.Error(50000, 16, "unsupported TDS message type " + liType); o.Done(0xFD, 0x02, 0, 0); break;
+                            switch (liType)
+                            {
+                                case 0x12: PreLogin(o); break;
+                                case 0x10: lbClose = !Login(new TdsIn(vData), o); break;
+                                case 0x01: Batch(new TdsIn(vData), o); break;
+                                case 0x03: Rpc(new TdsIn(vData), o); break;
+                                case 0x0E: TransactionManager(new TdsIn(vData), o); break;
+                                case 0x06: o.Done(0xFD, 0x20, 0, 0); break;
+                                default: throw new NotSupportedException("unsupported TDS message type " + liType);
+                            }
+                        }
+                        catch (Exception ex) when (!(ex is IOException))
+                        {
+                            o = new TdsOut();
+                            o.Error(50000, 16, ex.Message);
+                            o.Done(0xFD, 0x02, 0, 0);
+                            lbClose = Db == null;
                         }
                         Send(o);
                         if (lbClose) break;
