@@ -25,6 +25,7 @@ namespace SqlServerStandIn
         public readonly object InsNoLock = new object();
         /// <summary>the session that holds the write transaction (p_Ins_No runs in it)</summary>
         public TdsSession TxOwner;
+        bool ibWal;
 
         Catalog(string vsName)
         {
@@ -58,8 +59,10 @@ namespace SqlServerStandIn
             conn.CreateFunction("len", (string s) => s == null ? (int?)null : s.TrimEnd(' ').Length, true);
             using (SqliteCommand cmd = conn.CreateCommand())
             {
-                cmd.CommandText = "pragma journal_mode = wal; pragma busy_timeout = 30000;";
+                // WAL lets the other sessions read while one writes; set once, it would wait for a writer's lock
+                cmd.CommandText = "pragma busy_timeout = 30000;" + (ibWal ? "" : " pragma journal_mode = wal;");
                 cmd.ExecuteNonQuery();
+                ibWal = true;
             }
             return conn;
         }
