@@ -327,8 +327,9 @@ namespace SqlServerStandIn
             TdsSession owner = imCatalog.TxOwner;
             if (owner != null && owner != this)
                 lock (owner.Lock)
-                    lock (imCatalog.InsNoLock)
-                        return InsNo(owner.Db ?? Db, vsOprSign, vsDbSign, vsInsName);
+                    if (imCatalog.TxOwner == owner)
+                        lock (imCatalog.InsNoLock)
+                            return InsNo(owner.Db, vsOprSign, vsDbSign, vsInsName);
             lock (imCatalog.InsNoLock)
                 return InsNo(Db, vsOprSign, vsDbSign, vsInsName);
         }
