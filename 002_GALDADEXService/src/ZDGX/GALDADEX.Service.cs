@@ -128,7 +128,7 @@ namespace GALDADEX.Service.ZDGX
 
                 int liTmpCount = FileClass.ii_FileCount;
 
-                string lsTmpCompressFile = ".\\TempFile\\Tmp" + liTmpCount.ToString() + ".dat"; // 压缩去向
+                string lsTmpCompressFile = Path.Combine("TempFile", "Tmp" + liTmpCount.ToString() + ".dat"); // 压缩去向
 
                 FileClass.ii_FileCount++;
 
@@ -439,7 +439,7 @@ namespace GALDADEX.Service.ZDGX
 
                     li_i++;
 
-                    lsTmpCompressFile = ".\\" + is_CompressPath + "\\" + vs_FileName + "+" + li_Totle.ToString() + "+" + li_i.ToString("000"); // 压缩文件
+                    lsTmpCompressFile = Path.Combine(is_CompressPath, vs_FileName + "+" + li_Totle.ToString() + "+" + li_i.ToString("000")); // 压缩文件
 
                     if (!Path.GetFullPath(lsTmpCompressFile).StartsWith(lsCompressRoot, StringComparison.OrdinalIgnoreCase))
                         throw new UnauthorizedAccessException("文件路径不在指定目录内: " + vs_FileName);
@@ -483,7 +483,7 @@ namespace GALDADEX.Service.ZDGX
                     if (lsTmpFilea.Length <= 0) continue;
 
                     if (lsTmpFilea[0] == ls_FileName)
-                        File.Delete(".\\" + is_CompressPath + "\\" + lsFileInfo[i].Name);
+                        File.Delete(Path.Combine(is_CompressPath, lsFileInfo[i].Name));
                 }
             }
             catch (Exception)

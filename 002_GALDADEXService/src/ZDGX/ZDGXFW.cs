@@ -22,8 +22,8 @@ namespace GALDADEX.Service.ZDGX {
         /// </summary>
         public void StartService() {
             //如果不存在批更新包存放目录则创建相关目录
-            if(!Directory.Exists(is_CurrentDirectory + @"\UpdateSourceFiles"))
-              Directory.CreateDirectory(is_CurrentDirectory + @"\UpdateSourceFiles");
+            if(!Directory.Exists(Path.Combine(is_CurrentDirectory, "UpdateSourceFiles")))
+              Directory.CreateDirectory(Path.Combine(is_CurrentDirectory, "UpdateSourceFiles"));
             // Repeated calls reuse the first host instead of creating another.
             if (!ib_Started) {
                 // isUri is passed by ref so the address the host is given can be reported later by
