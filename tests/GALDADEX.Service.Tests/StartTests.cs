@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using System.Windows.Forms;
+using GALDADEX.Service.Pub;
+using Xunit;
+
+namespace GALDADEX.Service.Tests
+{
+    [Collection("svc")]
+    public class StartTests
+    {
+        private static int Opened(XSDFWTools vTools)
+        {
+            return vTools.GetServiceInfo().Split(new[] { "Opened" }, StringSplitOptions.None).Length - 1;
+        }
+
+        [Fact]
+        public void StartOpensThreeServicesShowsTipsAndStatusAndExitStopsThem()
+        {
+            T.Exec("delete from flow_set where id = '包含短信模块'");
+            T.Exec("insert into flow_set(id,state) values('包含短信模块','Y')");
+            frmGALDADEXService lForm = new frmGALDADEXService();
+            lForm.Show();
+            XSDFWTools lTools = (XSDFWTools)T.F(lForm, "iFWTools");
+            Assert.True(T.Until(() => Opened(lTools) == 3), lTools.GetServiceInfo());
+            Assert.Empty(Application.OpenForms.OfType<FrmZbSetDbServer>());
+
+            Assert.Equal("Hello!", T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping());
+            T.Client<ZDGX.IUpdateService>("http://localhost:1999/GALDADEXAutoUpdateService/AutoUpdateService").DoWork();
+            Assert.Equal("", T.Client<IInfoClient>("http://localhost:8123/GALDADEXInfoServer/InfoServer").ConnectServer("x", "Drug"));
+
+            FrmShowMsg lTips = (FrmShowMsg)T.F(typeof(AppTools), "iFrmShowMsg");
+            ((ToolStripMenuItem)T.F(lForm, "toolStripMenuItem3")).PerformClick(); // 服务端状态
+            Label lblInfo = (Label)T.F(lTips, "lblInfo");
+            Assert.True(T.Until(() => lblInfo.Text.Contains("数据库名称：\tDrug")), lblInfo.Text);
+            Assert.True(lTips.Visible);
+            foreach (string lsUrl in new[] { "http://localhost:2066/XSDWCFService", "http://localhost:1999/GALDADEXAutoUpdateService", "http://localhost:8123/GALDADEXInfoServer" })
+                Assert.Contains(lsUrl, lblInfo.Text);
+
+            lForm.Close(); // 退出, after the question
+            Assert.Equal(0, Opened(lTools));
+            Assert.ThrowsAny<CommunicationException>(() => T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping());
+        }
+
+        [Fact]
+        public void UnreachableDatabaseOpensTheSettingsDialogWhichTestsAndSaves()
+        {
+            string lsIni = File.ReadAllText("SJCXSet.ini");
+            try
+            {
+                AppTools.sjcxSet.SetServer("127.0.0.1,1");
+                frmGALDADEXService lForm = new frmGALDADEXService();
+                lForm.Show();
+                FrmZbSetDbServer lDlg = Application.OpenForms.OfType<FrmZbSetDbServer>().Single();
+                TextBox txtServer = (TextBox)T.F(lDlg, "txtServer");
+                Label lblState = (Label)T.F(lDlg, "lblState");
+                Assert.Equal("127.0.0.1,1|Drug", txtServer.Text + "|" + ((TextBox)T.F(lDlg, "txtDbName")).Text);
+
+                ((Button)T.F(lDlg, "btnTest")).PerformClick();
+                Assert.StartsWith("数据库连接失败！", lblState.Text);
+                txtServer.Text = "127.0.0.1";
+                ((Button)T.F(lDlg, "btnTest")).PerformClick();
+                Assert.Equal("连接成功！", lblState.Text);
+                ((Button)T.F(lDlg, "btnSave")).PerformClick();
+                Assert.Contains("数据库服务器=127.0.0.1" + Environment.NewLine, File.ReadAllText("SJCXSet.ini"));
+                Assert.True(lDlg.IsDisposed);
+
+                XSDFWTools lTools = (XSDFWTools)T.F(lForm, "iFWTools");
+                Assert.True(T.Until(() => Opened(lTools) == 2), lTools.GetServiceInfo());
+                lForm.Close();
+            }
+            finally
+            {
+                File.WriteAllText("SJCXSet.ini", lsIni);
+            }
+        }
+    }
+}
