@@ -112,6 +112,7 @@ namespace GALDADEX.Service
                 lsHost.Opening += new EventHandler(Service_Opening);
 
                 if (lsHost.State != CommunicationState.Opened) lsHost.Open();
+                System.Transactions.Transaction.Current = null; // Mono's Open leaves an ambient transaction on this thread, which SqlClient would enlist in
 
                 AppTools.WriteLog(vs_Type + "已启动!");
                 AppTools.ShowTips(vs_Type + "已启动!");

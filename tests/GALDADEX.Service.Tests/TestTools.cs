@@ -25,6 +25,7 @@ namespace GALDADEX.Service.Tests
         {
             AppTools.InitialAppData();
             Directory.CreateDirectory("UpdateSourceFiles"); // ZDGXFW.StartService does this in the program
+            T.Exec("insert into dinner(database_id,dbsign) select 'Drug','01' where not exists (select 1 from dinner)");
             string lsUrl = "";
             iHosts = new ServiceHost[] {
                 WCFService.Ins().GetService("手机查询服务", "12066", "SJCX", "XSDWCFService", typeof(SJCX.SJCXService), typeof(SJCX.ISJCXService), ref lsUrl),
@@ -59,7 +60,8 @@ namespace GALDADEX.Service.Tests
 
         public static object F(object vObj, string vsField)
         {
-            return vObj.GetType().GetField(vsField, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).GetValue(vObj);
+            Type lType = vObj as Type ?? vObj.GetType();
+            return lType.GetField(vsField, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).GetValue(vObj is Type ? null : vObj);
         }
 
         public static bool Until(Func<bool> vCheck, int viSeconds = 30)
