@@ -24,7 +24,7 @@ namespace GALDADEX.Service.ZDGX
         {
             if (!File.Exists(is_ListFile)) return;
 
-            foreach (string lsLine in File.ReadAllLines(is_ListFile, Encoding.UTF8))
+            foreach (string lsLine in File.ReadAllLines(is_ListFile))
             {
                 int liPos = lsLine.LastIndexOf('=');
                 int liVersion;
@@ -84,7 +84,7 @@ namespace GALDADEX.Service.ZDGX
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, int> lItem in iItems)
                 sb.AppendLine(lItem.Key + "=" + lItem.Value.ToString());
-            File.WriteAllText(is_ListFile, sb.ToString(), Encoding.UTF8);
+            File.WriteAllText(is_ListFile, sb.ToString());
         }
 
         private int Find(string as_FileName)
