@@ -134,6 +134,7 @@ namespace GALDADEX.InfoClient
             this.pMtGroup.TabIndex = 3;
             this.pMtGroup.TabStop = false;
             this.pMtGroup.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pMtGroup_MouseClick);
+            this.pMtGroup.ContextMenuStrip = this.cmsGroup;
             // 
             // label1
             // 

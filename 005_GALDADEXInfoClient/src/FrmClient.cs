@@ -199,9 +199,7 @@ namespace GALDADEX.InfoClient
 
         private void GetGroupMen(string vsGroupId)
         {
-            // The group id sits inside single quotes in the filter expression, so it must not
-            // contain a quote character.
-            dsInfo1.ReaderGroupMen.DefaultView.RowFilter = " GroupId = '" + vsGroupId + "' ";
+            dsInfo1.ReaderGroupMen.DefaultView.RowFilter = " GroupId = '" + vsGroupId.Replace("'", "''") + "' ";
             dsInfoGroup.ReaderGroupMen.Clear();
             // ToTable copies only the rows that pass the filter, and these replace the current
             // recipient list.

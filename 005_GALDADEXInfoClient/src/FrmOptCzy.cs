@@ -173,7 +173,7 @@ namespace GALDADEX.InfoClient
 		    {
                 foreach (GALDADEX.InfoClient.GALDADEXServer.dsInfo.operatorRow row in this.dsInfo1._operator.Rows)
 			    {
-				    if (!(row.Choosed != "Y"))
+				    if (row.Choosed != "Y")
 				    {
                         continue;
 				    }
@@ -384,7 +384,7 @@ namespace GALDADEX.InfoClient
             this.choosedDataGridViewTextBoxColumn.DataPropertyName = "Choosed";
             this.choosedDataGridViewTextBoxColumn.FalseValue = "N";
             this.choosedDataGridViewTextBoxColumn.HeaderText = "";
-            this.choosedDataGridViewTextBoxColumn.Name = "choosedDataGridViewTextBoxColumn";
+            this.choosedDataGridViewTextBoxColumn.Name = "Choosed";
             this.choosedDataGridViewTextBoxColumn.ReadOnly = true;
 
             this.choosedDataGridViewTextBoxColumn.Resizable = DataGridViewTriState.True;
@@ -392,12 +392,12 @@ namespace GALDADEX.InfoClient
             this.choosedDataGridViewTextBoxColumn.Width = 0x2d;
             this.operatoridDataGridViewTextBoxColumn.DataPropertyName = "operator_id";
             this.operatoridDataGridViewTextBoxColumn.HeaderText = "代码";
-            this.operatoridDataGridViewTextBoxColumn.Name = "operatoridDataGridViewTextBoxColumn";
+            this.operatoridDataGridViewTextBoxColumn.Name = "operator_id";
             this.operatoridDataGridViewTextBoxColumn.ReadOnly = true;
             this.operatoridDataGridViewTextBoxColumn.Width = 60;
             this.operatornameDataGridViewTextBoxColumn.DataPropertyName = "operator_name";
             this.operatornameDataGridViewTextBoxColumn.HeaderText = "姓名";
-            this.operatornameDataGridViewTextBoxColumn.Name = "operatornameDataGridViewTextBoxColumn";
+            this.operatornameDataGridViewTextBoxColumn.Name = "operator_name";
             this.operatornameDataGridViewTextBoxColumn.ReadOnly = true;
             this.operatornameDataGridViewTextBoxColumn.Width = 140;
             this.dmDataGridViewTextBoxColumn.DataPropertyName = "dm";

@@ -1,0 +1,159 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Windows.Forms;
+using GALDADEX.Pub;
+
+namespace GALDADEX.InfoClient
+{
+    /// <summary>
+    /// 信息交流服务的客户端：连接服务并包装服务代理
+    /// </summary>
+    public class ServerClient
+    {
+        /// <summary>
+        /// 数据库名称（帐套），由启动参数给出
+        /// </summary>
+        public static string DbName = "";
+
+        private GALDADEXServer.InfoServerClient iServer;
+
+        public ServerClient()
+        {
+            iServer = new GALDADEXServer.InfoServerClient();
+            iServer.ConnectServer(AppTools.OperatorId, DbName);
+        }
+
+        // 条件中的值：单引号加倍
+        private static string Quote(string vsValue)
+        {
+            return "'" + (vsValue ?? "").Replace("'", "''") + "'";
+        }
+
+        /// <summary>
+        /// 获取全部操作员
+        /// </summary>
+        public GALDADEXServer.dsInfo GetCkzOperator()
+        {
+            return iServer.GetOperator("");
+        }
+
+        /// <summary>
+        /// 发送信息：成功返回空串，否则返回错误信息
+        /// </summary>
+        public string SendInfo(string vsInfo, GALDADEXServer.dsInfo.ReaderGroupMenDataTable vdtMembers, ListView.ListViewItemCollection vFiles)
+        {
+            try
+            {
+                GALDADEXServer.dsInfo dsSend = new GALDADEXServer.dsInfo();
+                GALDADEXServer.dsInfo.InfoRecordRow drInfo = dsSend.InfoRecord.NewInfoRecordRow();
+                drInfo.InfoId = "New";
+                drInfo.FsrId = AppTools.OperatorId;
+                drInfo.FsDate = DateTime.Now;
+                drInfo.InfoContent = vsInfo;
+                dsSend.InfoRecord.AddInfoRecordRow(drInfo);
+                // 发信人也是查看者
+                this.AddReader(dsSend, AppTools.OperatorId);
+                foreach (GALDADEXServer.dsInfo.ReaderGroupMenRow drMember in vdtMembers.Rows)
+                {
+                    if (string.Compare(drMember.OperatorId.Trim(), AppTools.OperatorId, true) == 0) continue;
+                    this.AddReader(dsSend, drMember.OperatorId.Trim());
+                }
+                foreach (ListViewItem li in vFiles)
+                {
+                    byte[] lbFile = File.ReadAllBytes(li.Text);
+                    // 附件名加时间前缀，以免同名附件互相覆盖
+                    string lsFName = DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_" + Path.GetFileName(li.Text);
+                    GALDADEXServer.dsInfo.InfoRecordFileRow drFile = dsSend.InfoRecordFile.NewInfoRecordFileRow();
+                    drFile.InfoId = "New";
+                    drFile.FName = lsFName;
+                    dsSend.InfoRecordFile.AddInfoRecordFileRow(drFile);
+                    GALDADEXServer.dsInfo.InfoRecordFileBlobRow drBlob = dsSend.InfoRecordFileBlob.NewInfoRecordFileBlobRow();
+                    drBlob.FName = lsFName;
+                    drBlob.FBlob = lbFile;
+                    drBlob.FLength = lbFile.Length;
+                    dsSend.InfoRecordFileBlob.AddInfoRecordFileBlobRow(drBlob);
+                }
+                return iServer.SaveInfo(dsSend);
+            }
+            catch (Exception ex)
+            {
+                return "发送信息失败！" + ex.Message;
+            }
+        }
+
+        private void AddReader(GALDADEXServer.dsInfo vdsSend, string vsOperatorId)
+        {
+            GALDADEXServer.dsInfo.InfoReaderRow drReader = vdsSend.InfoReader.NewInfoReaderRow();
+            drReader.InfoId = "New";
+            drReader.CkrId = vsOperatorId;
+            drReader.IsRead = "N";
+            vdsSend.InfoReader.AddInfoReaderRow(drReader);
+        }
+
+        /// <summary>
+        /// 获取当前操作员未读的信息
+        /// </summary>
+        public GALDADEXServer.dsInfo GetInfoRecord()
+        {
+            return iServer.GetInfoRecord(" and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(AppTools.OperatorId) + " and IsRead = 'N') ");
+        }
+
+        /// <summary>
+        /// 获取当前操作员某段时间的信息；对方为空时不限
+        /// </summary>
+        public GALDADEXServer.dsInfo GetInfoHistory(DateTime vdtStart, DateTime vdtEnd, string vsOtherId)
+        {
+            string lsWhere = " and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(AppTools.OperatorId) + ") " +
+                " and a.FsDate >= " + Quote(vdtStart.ToString("yyyy-MM-dd")) + " and a.FsDate < " + Quote(vdtEnd.AddDays(1).ToString("yyyy-MM-dd")) + " ";
+            if (vsOtherId != "")
+                lsWhere += " and (a.FsrId = " + Quote(vsOtherId) + " or (a.FsrId = " + Quote(AppTools.OperatorId) +
+                    " and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(vsOtherId) + "))) ";
+            return iServer.GetInfoRecord(lsWhere);
+        }
+
+        /// <summary>
+        /// 设置信息为已读，成功返回true
+        /// </summary>
+        public bool SetInfoIsRead(GALDADEXServer.dsInfo vdsInfo)
+        {
+            return iServer.SetInfoIsRead(vdsInfo, AppTools.OperatorId) == "";
+        }
+
+        public GALDADEXServer.dsInfo GetGroupInfo()
+        {
+            return iServer.GetGroupInfo(AppTools.OperatorId);
+        }
+
+        public GALDADEXServer.dsInfo GetGroupInfoById(string vsGroupId)
+        {
+            return iServer.GetGroupInfoById(vsGroupId);
+        }
+
+        public GALDADEXServer.dsInfo QueryGroupInfo()
+        {
+            return iServer.QueryGroupInfo(AppTools.OperatorId);
+        }
+
+        public string SaveInfo(GALDADEXServer.dsInfo vdsInfo)
+        {
+            return iServer.SaveInfo(vdsInfo);
+        }
+
+        public byte[] GetFileByte(string vsFId)
+        {
+            decimal ldLength;
+            return iServer.GetFileByte(vsFId, out ldLength);
+        }
+
+        /// <summary>
+        /// 检查新信息的间隔（单位100毫秒），未设置时为50
+        /// </summary>
+        public int GetJcjg()
+        {
+            int liJcjg;
+            if (!int.TryParse(ConfigurationManager.AppSettings["Jcjg"], out liJcjg)) liJcjg = 50;
+            return liJcjg;
+        }
+    }
+}
