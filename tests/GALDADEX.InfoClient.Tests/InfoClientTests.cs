@@ -26,6 +26,8 @@ public class InfoService : IDisposable
         binding.MaxReceivedMessageSize = 64 * 1024 * 1024;
         Host = new ServiceHost(typeof(InfoServer), new Uri("http://localhost:8123/GALDADEXInfoServer"));
         Host.AddServiceEndpoint(typeof(IInfoServer), binding, "InfoServer");
+        // Calls run on the service's own threads, not on the test's (UI) thread that waits for them.
+        Host.Description.Behaviors.Find<ServiceBehaviorAttribute>().UseSynchronizationContext = false;
         Host.Open();
         using (SqlConnection conn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Drug;User ID=sa;Password=sa"))
         {
