@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using GALDADEX.Pub;
 
@@ -16,12 +17,29 @@ namespace GALDADEX.InfoClient
         /// </summary>
         public static string DbName = "";
 
-        private GALDADEXServer.InfoServerClient iServer;
-
-        public ServerClient()
+        // 每次调用连接服务，用完关闭；调用时不用窗体的同步上下文（Mono 会把连接的释放排到窗体消息循环，
+        // 窗体线程等待时连接用尽）
+        private T Call<T>(Func<GALDADEXServer.InfoServerClient, T> vCall)
         {
-            iServer = new GALDADEXServer.InfoServerClient();
-            iServer.ConnectServer(AppTools.OperatorId, DbName);
+            SynchronizationContext lContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            GALDADEXServer.InfoServerClient lServer = new GALDADEXServer.InfoServerClient();
+            try
+            {
+                lServer.ConnectServer(AppTools.OperatorId, DbName);
+                T lResult = vCall(lServer);
+                lServer.Close();
+                return lResult;
+            }
+            catch
+            {
+                lServer.Abort();
+                throw;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(lContext);
+            }
         }
 
         // 条件中的值：单引号加倍
@@ -35,7 +53,7 @@ namespace GALDADEX.InfoClient
         /// </summary>
         public GALDADEXServer.dsInfo GetCkzOperator()
         {
-            return iServer.GetOperator("");
+            return Call(s => s.GetOperator(""));
         }
 
         /// <summary>
@@ -74,7 +92,7 @@ namespace GALDADEX.InfoClient
                     drBlob.FLength = lbFile.Length;
                     dsSend.InfoRecordFileBlob.AddInfoRecordFileBlobRow(drBlob);
                 }
-                return iServer.SaveInfo(dsSend);
+                return Call(s => s.SaveInfo(dsSend));
             }
             catch (Exception ex)
             {
@@ -96,7 +114,7 @@ namespace GALDADEX.InfoClient
         /// </summary>
         public GALDADEXServer.dsInfo GetInfoRecord()
         {
-            return iServer.GetInfoRecord(" and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(AppTools.OperatorId) + " and IsRead = 'N') ");
+            return Call(s => s.GetInfoRecord(" and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(AppTools.OperatorId) + " and IsRead = 'N') "));
         }
 
         /// <summary>
@@ -109,7 +127,7 @@ namespace GALDADEX.InfoClient
             if (vsOtherId != "")
                 lsWhere += " and (a.FsrId = " + Quote(vsOtherId) + " or (a.FsrId = " + Quote(AppTools.OperatorId) +
                     " and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(vsOtherId) + "))) ";
-            return iServer.GetInfoRecord(lsWhere);
+            return Call(s => s.GetInfoRecord(lsWhere));
         }
 
         /// <summary>
@@ -117,33 +135,33 @@ namespace GALDADEX.InfoClient
         /// </summary>
         public bool SetInfoIsRead(GALDADEXServer.dsInfo vdsInfo)
         {
-            return iServer.SetInfoIsRead(vdsInfo, AppTools.OperatorId) == "";
+            return Call(s => s.SetInfoIsRead(vdsInfo, AppTools.OperatorId)) == "";
         }
 
         public GALDADEXServer.dsInfo GetGroupInfo()
         {
-            return iServer.GetGroupInfo(AppTools.OperatorId);
+            return Call(s => s.GetGroupInfo(AppTools.OperatorId));
         }
 
         public GALDADEXServer.dsInfo GetGroupInfoById(string vsGroupId)
         {
-            return iServer.GetGroupInfoById(vsGroupId);
+            return Call(s => s.GetGroupInfoById(vsGroupId));
         }
 
         public GALDADEXServer.dsInfo QueryGroupInfo()
         {
-            return iServer.QueryGroupInfo(AppTools.OperatorId);
+            return Call(s => s.QueryGroupInfo(AppTools.OperatorId));
         }
 
         public string SaveInfo(GALDADEXServer.dsInfo vdsInfo)
         {
-            return iServer.SaveInfo(vdsInfo);
+            return Call(s => s.SaveInfo(vdsInfo));
         }
 
         public byte[] GetFileByte(string vsFId)
         {
             decimal ldLength;
-            return iServer.GetFileByte(vsFId, out ldLength);
+            return Call(s => s.GetFileByte(vsFId, out ldLength));
         }
 
         /// <summary>

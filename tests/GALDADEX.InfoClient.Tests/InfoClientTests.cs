@@ -29,6 +29,7 @@ public class InfoService : IDisposable
         // Calls run on the service's own threads, not on the test's (UI) thread that waits for them.
         Host.Description.Behaviors.Find<ServiceBehaviorAttribute>().UseSynchronizationContext = false;
         Host.Open();
+        System.Transactions.Transaction.Current = null; // Mono's Open leaves an ambient transaction SqlClient would enlist in
         using (SqlConnection conn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Drug;User ID=sa;Password=sa"))
         {
             conn.Open();
