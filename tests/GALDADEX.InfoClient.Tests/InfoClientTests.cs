@@ -276,12 +276,14 @@ public class InfoClientTests : IClassFixture<InfoService>, IDisposable
         Assert.Equal("员B" + Tag, mine().Members);
 
         DataGridView grid = (DataGridView)Get(f, "dvGroup");
-        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells["GroupName"].Value).EndsWith("维护" + Tag)).Cells["GroupName"];
+        Action select = () => grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells["GroupName"].Value).EndsWith("维护" + Tag)).Cells["GroupName"];
+        select();
         edit("修改维护" + Tag, new[] { C });
         ((Button)Get(f, "btnModify")).PerformClick();
         Assert.Equal("修改维护" + Tag, mine().GroupName.Trim());
         Assert.Equal("员C" + Tag, mine().Members);
 
+        select();
         ((Button)Get(f, "btnDelete")).PerformClick();
         Assert.Null(mine());
         Assert.Empty(Messages.Where(x => !x.Contains("删除")));
