@@ -1,5 +1,5 @@
 // The info client's jobs, driven through FrmClient and its forms against the XXJL InfoServer
-// hosted here (as the service hosts it) and the SQL Server stand-in (database Drug).
+// hosted here as the service hosts it, on a test port (App.config), and the SQL Server stand-in (database Drug).
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -16,7 +16,7 @@ using Cli = GALDADEX.InfoClient.GALDADEXServer;
 
 public class InfoService : IDisposable
 {
-    public readonly string Tag = DateTime.Now.ToString("HHmmssff");
+    public readonly string Tag = DateTime.Now.ToString("yyMMddHHmmssff");
     public readonly ServiceHost Host;
 
     public InfoService()
@@ -24,7 +24,7 @@ public class InfoService : IDisposable
         BasicHttpBinding binding = new BasicHttpBinding(BasicHttpSecurityMode.None);
         binding.TransferMode = TransferMode.Streamed;
         binding.MaxReceivedMessageSize = 64 * 1024 * 1024;
-        Host = new ServiceHost(typeof(InfoServer), new Uri("http://localhost:8123/GALDADEXInfoServer"));
+        Host = new ServiceHost(typeof(InfoServer), new Uri("http://localhost:18124/GALDADEXInfoServer"));
         Host.AddServiceEndpoint(typeof(IInfoServer), binding, "InfoServer");
         // Calls run on the service's own threads, not on the test's (UI) thread that waits for them.
         Host.Description.Behaviors.Find<ServiceBehaviorAttribute>().UseSynchronizationContext = false;
