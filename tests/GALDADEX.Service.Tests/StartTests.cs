@@ -27,9 +27,14 @@ namespace GALDADEX.Service.Tests
             Assert.True(T.Until(() => Opened(lTools) == 3), lTools.GetServiceInfo());
             Assert.Empty(Application.OpenForms.OfType<FrmZbSetDbServer>());
 
-            Assert.Equal("Hello!", T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping());
-            T.Client<ZDGX.IUpdateService>("http://localhost:1999/GALDADEXAutoUpdateService/AutoUpdateService").DoWork();
-            Assert.Equal("", T.Client<IInfoClient>("http://localhost:8123/GALDADEXInfoServer/InfoServer").ConnectServer("x", "Drug"));
+            // Called off this thread: Mono's http client posts its completion to the window's message loop, which this
+            // thread's wait would block.
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                Assert.Equal("Hello!", T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping());
+                T.Client<ZDGX.IUpdateService>("http://localhost:1999/GALDADEXAutoUpdateService/AutoUpdateService").DoWork();
+                Assert.Equal("", T.Client<IInfoClient>("http://localhost:8123/GALDADEXInfoServer/InfoServer").ConnectServer("x", "Drug"));
+            }).Wait();
 
             FrmShowMsg lTips = (FrmShowMsg)T.F(typeof(AppTools), "iFrmShowMsg");
             ((ToolStripMenuItem)T.F(lForm, "toolStripMenuItem3")).PerformClick(); // 服务端状态
@@ -41,7 +46,7 @@ namespace GALDADEX.Service.Tests
 
             lForm.Close(); // 退出, after the question
             Assert.Equal(0, Opened(lTools));
-            Assert.ThrowsAny<CommunicationException>(() => T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping());
+            Assert.ThrowsAny<CommunicationException>(() => System.Threading.Tasks.Task.Run(() => T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping()).GetAwaiter().GetResult());
         }
 
         [Fact]
