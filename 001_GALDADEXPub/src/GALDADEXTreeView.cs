@@ -72,10 +72,11 @@ namespace GALDADEX.Pub
         }
 
         /// <summary>
-        /// 重新装入节点的下级
+        /// 重新装入节点的下级（空节点为根节点的上级：从根节点重新装入）
         /// </summary>
         public void ReBuildNode(TreeNode vNode)
         {
+            if (vNode == null) vNode = Nodes[0];
             BeginUpdate();
             vNode.Nodes.Clear();
             LoadChildNodes(vNode);

@@ -140,6 +140,14 @@ namespace GALDADEX.Pub.Tests
             tree.SelectNodeById("010101", tree.Nodes[0]);
             using (new Dialogs(f => f.Find<Button>("取消").PerformClick())) archive.AddData();
             Assert.Equal(5, Tree.Items.Count);
+            tree.SelectedNode = tree.Nodes[0];
+            using (Dialogs dialogs = new Dialogs(f => f.Find<Button>("确定").PerformClick()))
+            {
+                archive.AddData();
+                Assert.Empty(dialogs.Messages);
+            }
+            Assert.Equal(new object[] { "01", "02", "09" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Tag));
+            tree.SelectNodeById("010101", tree.Nodes[0]);
             using (new Dialogs(f => f.Find<Button>("确定").PerformClick())) archive.AddData();
             Assert.Equal("新增", Tree.Items["010109"]);
             Assert.Equal("0101", tree.SelectedNode.Tag);
