@@ -4,7 +4,9 @@
 -- 系统设置：id = '包含短信模块' 的 state 为 Y 时启动手机查询服务
 create table flow_set (
     id nvarchar(50) not null primary key,
-    state nvarchar(10) null
+    name nvarchar(50) null,
+    state nvarchar(10) null,
+    memo nvarchar(500) null
 );
 
 -- 帐套

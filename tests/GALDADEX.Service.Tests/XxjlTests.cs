@@ -22,6 +22,8 @@ namespace GALDADEX.Service.Tests
         [OperationContract] dsInfo GetGroupInfoById(string vsGroupId);
         [OperationContract] dsInfo QueryGroupInfo(string vsOperatorId);
         [OperationContract] byte[] GetFileByte(string Fid, out decimal FLength);
+        [OperationContract] string GetFlowSet(string vsFlowId, string vsFlowName, ref string vsState, ref string vsMemo);
+        [OperationContract] string SetFlowSet(string vsFlowId, string vsFlowName, string vsState, string vsMemo);
     }
 
     [Collection("svc")]
@@ -102,6 +104,17 @@ namespace GALDADEX.Service.Tests
             Assert.Equal("", iClient.SaveInfo(lById));
             lById = iClient.GetGroupInfoById(lGroups.ReaderGroup[0].GroupId);
             Assert.Equal(C, lById.ReaderGroupMen[0].OperatorId + (lById.ReaderGroupMen.Count == 1 ? "" : " and more"));
+        }
+
+        [Fact]
+        public void FlowSetIsInsertedUpdatedReadBackAndAnUnknownIdRefused()
+        {
+            string lsFlow = T.Uid("流程"), lsState = "", lsMemo = "";
+            Assert.Equal("", iClient.SetFlowSet(lsFlow, "短信", "N", "新"));
+            Assert.Equal("", iClient.SetFlowSet(lsFlow, "短信", "Y", "改"));
+            Assert.Equal("", iClient.GetFlowSet(lsFlow, "", ref lsState, ref lsMemo));
+            Assert.Equal("Y|改", lsState + "|" + lsMemo);
+            Assert.Equal("没有此流程〖none〗！", iClient.GetFlowSet("none", "", ref lsState, ref lsMemo));
         }
 
         [Fact]

@@ -507,14 +507,62 @@ namespace GALDADEX.Service.XXJL
 
      
 
+        /// <summary>
+        /// 获取当前可用的流程
+        /// </summary>
         public String GetFlowSet(String vsFlowId, String vsFlowName, ref String vsState, ref String vsMemo)
         {
-            return "未实现";
+            try
+            {
+                SqlDataAdapter vdaFlow = new SqlDataAdapter("select state,memo From flow_set where id = @FlowId ", GetConnectString());
+                vdaFlow.SelectCommand.Parameters.AddWithValue("@FlowId", vsFlowId ?? "");
+                DataTable vdtFlow = new DataTable();
+                vdaFlow.Fill(vdtFlow);
+                vdaFlow.Dispose();
+
+                if (vdtFlow.Rows.Count <= 0)
+                    return "没有此流程〖" + vsFlowId + "〗！";
+                vsState = vdtFlow.Rows[0]["state"].ToString().Trim();
+                vsMemo = vdtFlow.Rows[0]["memo"].ToString().Trim();
+                return "";
+            }
+            catch (Exception ex)
+            {
+                return "获取流程失败！" + ex.Message;
+            }
         }
 
+        /// <summary>
+        /// 保存并创建当前保存的流程
+        /// </summary>
         public String SetFlowSet(String vsFlowId, String vsFlowName, String vsState, String vsMemo)
         {
-            return "未实现";
+            SqlConnection iConn = new SqlConnection(GetConnectString());
+            try
+            {
+                //有则修改，没有则新增
+                SqlCommand vcmd = new SqlCommand(" update flow_set set name = @FlowName, state = @State, memo = @Memo where id = @FlowId ", iConn);
+                vcmd.Parameters.AddWithValue("@FlowId", vsFlowId ?? "");
+                vcmd.Parameters.AddWithValue("@FlowName", vsFlowName ?? "");
+                vcmd.Parameters.AddWithValue("@State", vsState ?? "");
+                vcmd.Parameters.AddWithValue("@Memo", vsMemo ?? "");
+                iConn.Open();
+                if (vcmd.ExecuteNonQuery() <= 0)
+                {
+                    vcmd.CommandText = " insert into flow_set(id, name, state, memo) values (@FlowId, @FlowName, @State, @Memo) ";
+                    vcmd.ExecuteNonQuery();
+                }
+                vcmd.Dispose();
+                return "";
+            }
+            catch (Exception ex)
+            {
+                return "保存流程失败！" + ex.Message;
+            }
+            finally
+            {
+                iConn.Close();
+            }
         }
 
         /// <summary>
