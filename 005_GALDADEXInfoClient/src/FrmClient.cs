@@ -199,7 +199,9 @@ namespace GALDADEX.InfoClient
 
         private void GetGroupMen(string vsGroupId)
         {
-            dsInfo1.ReaderGroupMen.DefaultView.RowFilter = " GroupId = '" + vsGroupId.Replace("'", "''") + "' ";
+            // The group id sits inside single quotes in the filter expression, so it must not
+            // contain a quote character.
+            dsInfo1.ReaderGroupMen.DefaultView.RowFilter = " GroupId = '" + vsGroupId + "' ";
             dsInfoGroup.ReaderGroupMen.Clear();
             // ToTable copies only the rows that pass the filter, and these replace the current
             // recipient list.
