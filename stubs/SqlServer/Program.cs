@@ -56,7 +56,6 @@ namespace SqlServerStandIn
             SqliteConnection conn = new SqliteConnection("Data Source=" + isFile + ";Pooling=False;Default Timeout=30");
             conn.Open();
             conn.CreateFunction("getdate", () => DateTime.Now.ToString(SqlBatch.DateFormat), false);
-            conn.CreateFunction("len", (string s) => s == null ? (int?)null : s.TrimEnd(' ').Length, true);
             using (SqliteCommand cmd = conn.CreateCommand())
             {
                 // WAL lets the other sessions read while one writes; set once, it would wait for a writer's lock
@@ -72,7 +71,6 @@ namespace SqlServerStandIn
     {
         static int Main(string[] args)
         {
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             int liPort = 1433;
             string lsDatabase = null;
             List<string> llFiles = new List<string>();

@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: turns the T-SQL the project sends into SQLite statements and runs them.
 // Rewritten: statements of one batch without semicolons, isnull(), select top N, the old outer join
-// a.x *= b.y, delete T where, N'..', 'text' + x, [dbo]., set options and GO; create table gets
-// "if not exists", case-insensitive (nocase) text columns and int identity as the SQLite rowid. getdate() and len() are SQLite functions here.
+// a.x *= b.y and delete T where; create table gets "if not exists", case-insensitive (nocase) text
+// columns and int identity as the SQLite rowid. getdate() is a SQLite function here.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -155,7 +155,6 @@ namespace SqlServerStandIn
         {
             List<string> llLiterals = new List<string>();
             string lsMasked = Mask(vsSql, llLiterals);
-            lsMasked = Regex.Replace(lsMasked, @"(\[dbo\]|\bdbo\b)\s*\.\s*", "", I);
             List<string[]> llResult = new List<string[]>();
             foreach (string lsPart in Split(lsMasked))
             {
@@ -166,7 +165,7 @@ namespace SqlServerStandIn
             return llResult;
         }
 
-        /// <summary>string literals become \u0001n\u0002 (N'..' as '..'), comments go</summary>
+        /// <summary>string literals become \u0001n\u0002, comments go</summary>
         static string Mask(string vsSql, List<string> vlLiterals)
         {
             StringBuilder sb = new StringBuilder();
@@ -180,8 +179,6 @@ namespace SqlServerStandIn
                     int j = i + 1;
                     while (j < n && (vsSql[j] != '\'' || (j + 1 < n && vsSql[j + 1] == '\''))) j += vsSql[j] == '\'' ? 2 : 1;
                     if (j >= n) throw new SqlError(105, "Unclosed quotation mark after the character string '" + vsSql.Substring(i + 1) + "'.");
-                    if (sb.Length > 0 && (sb[sb.Length - 1] == 'N' || sb[sb.Length - 1] == 'n') && (sb.Length == 1 || !IsWordChar(sb[sb.Length - 2])))
-                        sb.Length--;
                     sb.Append('\u0001').Append(vlLiterals.Count).Append('\u0002');
                     vlLiterals.Add(vsSql.Substring(i, j - i + 1));
                     i = j + 1;
@@ -202,14 +199,12 @@ namespace SqlServerStandIn
             return sb.ToString();
         }
 
-        static bool IsWordChar(char c) { return char.IsLetterOrDigit(c) || c == '_' || c == '@' || c == '#'; }
-
-        /// <summary>splits at ';', GO and where a new statement begins at the outer level (T-SQL needs no semicolons)</summary>
+        /// <summary>splits at ';' and where a new statement begins at the outer level (T-SQL needs no semicolons)</summary>
         static List<string> Split(string vsMasked)
         {
             List<string> llParts = new List<string>();
             int liStart = 0, liDepth = 0;
-            string lsFirst = null, lsPrev = null;
+            string lsFirst = null;
             bool lbValues = false;
             foreach (Match t in reToken.Matches(vsMasked))
             {
@@ -221,13 +216,13 @@ namespace SqlServerStandIn
                     if (liDepth == 0)
                     {
                         llParts.Add(vsMasked.Substring(liStart, t.Index - liStart));
-                        liStart = t.Index + 1; lsFirst = null; lsPrev = null; lbValues = false;
+                        liStart = t.Index + 1; lsFirst = null; lbValues = false;
                         continue;
                     }
                 }
                 else if (liDepth == 0)
                 {
-                    if (lsFirst != null && StartsStatement(w, lsFirst, lsPrev, lbValues))
+                    if (lsFirst != null && StartsStatement(w, lsFirst, lbValues))
                     {
                         llParts.Add(vsMasked.Substring(liStart, t.Index - liStart));
                         liStart = t.Index; lsFirst = null; lbValues = false;
@@ -235,29 +230,20 @@ namespace SqlServerStandIn
                     if (lsFirst == null) lsFirst = w;
                     if (w == "values") lbValues = true;
                 }
-                lsPrev = w;
             }
             llParts.Add(vsMasked.Substring(liStart));
             return llParts;
         }
 
-        static bool StartsStatement(string w, string vsFirst, string vsPrev, bool vbValues)
+        static bool StartsStatement(string w, string vsFirst, bool vbValues)
         {
-            if (vsFirst == "go") return true;
             switch (w)
             {
                 case "select":
-                    return vsPrev != "union" && vsPrev != "all" && vsPrev != "except" && vsPrev != "intersect"
-                        && !(vsFirst == "insert" && !vbValues) && vsFirst != "create" && vsFirst != "alter";
-                case "update":
-                case "delete":
-                    return vsPrev != "on" && vsPrev != "for";
+                    return !(vsFirst == "insert" && !vbValues);
                 case "set":
-                    return vsFirst != "update" && vsPrev != "delete" && vsPrev != "update";
-                case "drop":
-                    return vsFirst != "alter";
-                case "insert": case "create": case "alter": case "declare": case "exec": case "execute":
-                case "use": case "truncate": case "print": case "go":
+                    return vsFirst != "update";
+                case "update": case "delete": case "insert":
                     return true;
             }
             return false;
@@ -266,7 +252,6 @@ namespace SqlServerStandIn
         static string Rewrite(string s)
         {
             string lsFirst = Regex.Match(s, @"^\w+").Value.ToLowerInvariant();
-            if (lsFirst == "set" || lsFirst == "go" || lsFirst == "use" || lsFirst == "print") return null;
             s = Regex.Replace(s, @"\bisnull\s*\(", "ifnull(", I);
             s = Regex.Replace(s, @"^delete\s+(?!from\b)", "delete from ", I);
             Match top;
@@ -280,20 +265,12 @@ namespace SqlServerStandIn
                     + " limit " + top.Groups[2].Value + " " + s.Substring(liEnd);
             }
             if (s.Contains("*=")) s = OuterJoin(s);
-            s = Regex.Replace(s, "(\u0001\\d+\u0002)\\s*\\+(?!=)", "$1 || ");
-            s = Regex.Replace(s, "(?<![+<>=!*/-])\\+\\s*(?=\u0001\\d+\u0002)", "|| ");
             if (lsFirst == "create")
             {
                 s = Regex.Replace(s, @"^create\s+table\s+(?!if\s)", "create table if not exists ", I);
-                s = Regex.Replace(s, @"^create\s+(unique\s+)?(clustered\s+|nonclustered\s+)?index\s+(?!if\s)", "create $1index if not exists ", I);
-                if (Regex.IsMatch(s, @"^create\s+table", I))
-                    s = Regex.Replace(s, @"\b(nvarchar|varchar|nchar|char|ntext|text|sysname)\b(\s*\(\s*(\d+|max)\s*\))?", m => m.Value + " collate nocase", I);
+                s = Regex.Replace(s, @"\bnvarchar\b(\s*\(\s*(\d+|max)\s*\))?", m => m.Value + " collate nocase", I);
                 s = Regex.Replace(s, @"\(\s*max\s*\)", "", I);
-                s = Regex.Replace(s, @"\b(non)?clustered\b", "", I);
-                s = Regex.Replace(s, @"\b(big|small)?int\s+identity\s*(\(\s*\d+\s*,\s*\d+\s*\))?", "integer", I); // with primary key: the rowid
-                s = Regex.Replace(s, @"\bidentity\s*(\(\s*\d+\s*,\s*\d+\s*\))?", "", I);
-                s = Regex.Replace(s, @"\bon\s+\[?primary\]?", "", I);
-                s = Regex.Replace(s, @"\bdefault\s+(getdate\s*\(\s*\))", "default ($1)", I);
+                s = Regex.Replace(s, @"\bint\s+identity\s*(\(\s*\d+\s*,\s*\d+\s*\))?", "integer", I); // with primary key: the rowid
             }
             return s;
         }

@@ -14,16 +14,14 @@ namespace SqlServerStandIn
         public int Precision;
         public int Scale;
         static readonly DateTime idBase = new DateTime(1900, 1, 1);
-        static readonly Encoding imAnsi = Encoding.GetEncoding(936);
 
-        bool IsPlp { get { return MaxLength == 0xFFFF && (Token == 0xE7 || Token == 0xA5 || Token == 0xA7 || Token == 0xEF || Token == 0xAD || Token == 0xAF); } }
+        bool IsPlp { get { return MaxLength == 0xFFFF && (Token == 0xE7 || Token == 0xA5); } }
 
         // ---- the types this stand-in writes ----
         public static TdsType NVarChar(int viMaxBytes) { return new TdsType { Token = 0xE7, MaxLength = viMaxBytes }; }
         public static TdsType VarBinaryMax() { return new TdsType { Token = 0xA5, MaxLength = 0xFFFF }; }
         public static TdsType IntN(int viLength) { return new TdsType { Token = 0x26, MaxLength = viLength }; }
         public static TdsType FloatN() { return new TdsType { Token = 0x6D, MaxLength = 8 }; }
-        public static TdsType BitN() { return new TdsType { Token = 0x68, MaxLength = 1 }; }
         public static TdsType DateTimeN() { return new TdsType { Token = 0x6F, MaxLength = 8 }; }
         public static TdsType Numeric(int viPrecision, int viScale)
         {
@@ -31,24 +29,20 @@ namespace SqlServerStandIn
             return new TdsType { Token = 0x6C, MaxLength = liLength, Precision = viPrecision, Scale = viScale };
         }
 
-        /// <summary>the type of a table column from its declaration (nvarchar(20), numeric(20,2), datetime, image ...)</summary>
+        /// <summary>the type of a table column from its declaration (nvarchar(20), int, numeric(20,0), datetime, varbinary)</summary>
         public static TdsType FromDeclared(string vsDeclared)
         {
             string d = vsDeclared.ToLowerInvariant();
-            if (d.Contains("char") || d.Contains("text") || d.Contains("xml") || d.Contains("uniqueidentifier") || d.Contains("sysname")) return NVarChar(0xFFFF);
-            if (d.StartsWith("bigint")) return IntN(8);
+            if (d.Contains("char")) return NVarChar(0xFFFF);
             if (d.Contains("int")) return IntN(4);
-            if (d.Contains("numeric") || d.Contains("decimal") || d.Contains("money"))
+            if (d.Contains("numeric"))
             {
                 Match m = Regex.Match(d, @"\(\s*(\d+)\s*(?:,\s*(\d+))?\s*\)");
-                if (d.Contains("money")) return Numeric(19, 4);
                 if (!m.Success) return Numeric(18, 0);
                 return Numeric(Math.Min(38, int.Parse(m.Groups[1].Value)), m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 0);
             }
-            if (d.Contains("date") || d.Contains("time")) return DateTimeN();
-            if (d.Contains("binary") || d.Contains("image") || d.Contains("blob")) return VarBinaryMax();
-            if (d.Contains("float") || d.Contains("real") || d.Contains("double")) return FloatN();
-            if (d.StartsWith("bit")) return BitN();
+            if (d.Contains("date")) return DateTimeN();
+            if (d.Contains("binary")) return VarBinaryMax();
             return NVarChar(0xFFFF);
         }
 
@@ -104,10 +98,6 @@ namespace SqlServerStandIn
                         if (MaxLength == 4) { int li = checked((int)l); o.Byte(4); o.Int(li); }
                         else { o.Byte(8); o.Long(l); }
                         return;
-                    case 0x68:
-                        if (v == null) { o.Byte(0); return; }
-                        o.Byte(1); o.Byte(Convert.ToInt64(v) != 0 ? 1 : 0);
-                        return;
                     case 0x6D:
                         if (v == null) { o.Byte(0); return; }
                         double f = Convert.ToDouble(v, CultureInfo.InvariantCulture);
@@ -160,60 +150,30 @@ namespace SqlServerStandIn
             return null;
         }
 
-        // ---- reading RPC parameters ----
+        // ---- reading RPC parameters: the types Mono's SqlClient sends for this project's values ----
         public static TdsType Read(TdsIn i)
         {
             TdsType t = new TdsType { Token = i.Byte() };
             switch (t.Token)
             {
-                case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
+                case 0x26: case 0x6F:
                     t.MaxLength = i.Byte(); break;
-                case 0x6A: case 0x6C:
+                case 0x6C:
                     t.MaxLength = i.Byte(); t.Precision = i.Byte(); t.Scale = i.Byte(); break;
-                case 0x29: case 0x2A: case 0x2B:
-                    t.Scale = i.Byte(); break;
-                case 0xA5: case 0xAD:
+                case 0xA5:
                     t.MaxLength = i.UShort(); break;
-                case 0xA7: case 0xAF: case 0xE7: case 0xEF:
+                case 0xE7:
                     t.MaxLength = i.UShort(); i.Bytes(5); break;
-                case 0x22:
-                    t.MaxLength = i.Int(); break;
-                case 0x23: case 0x63:
-                    t.MaxLength = i.Int(); i.Bytes(5); break;
-                case 0x30: case 0x32: case 0x34: case 0x38: case 0x7F: case 0x3B: case 0x3E:
-                case 0x3D: case 0x3A: case 0x3C: case 0x7A: case 0x1F: case 0x28:
-                    break;
                 default:
                     throw new NotSupportedException("parameter type 0x" + t.Token.ToString("X2") + " is not supported");
             }
             return t;
         }
 
-        /// <summary>the value as string, long, double, decimal, DateTime, byte[] or null</summary>
+        /// <summary>the value as string, int, long, decimal, DateTime, byte[] or null</summary>
         public object ReadValue(TdsIn i)
         {
-            switch (Token)
-            {
-                case 0x1F: return null;
-                case 0x30: return (long)i.Byte();
-                case 0x32: return (long)i.Byte();
-                case 0x34: return (long)(short)i.UShort();
-                case 0x38: return (long)i.Int();
-                case 0x7F: return i.Long();
-                case 0x3B: return (double)BitConverter.ToSingle(i.Bytes(4), 0);
-                case 0x3E: return BitConverter.ToDouble(i.Bytes(8), 0);
-                case 0x3C: return Money(i, 8);
-                case 0x7A: return Money(i, 4);
-                case 0x3D: return DateTimeValue(i, 8);
-                case 0x3A: return DateTimeValue(i, 4);
-                case 0x28: return i.Byte() == 0 ? null : (object)DateTime.MinValue.AddDays(Int24(i));
-            }
-            if (Token == 0x22 || Token == 0x23 || Token == 0x63)
-            {
-                int n = i.Int();
-                return n < 0 ? null : Text(i.Bytes(n));
-            }
-            if (Token >= 0xA5)
+            if (Token == 0xE7 || Token == 0xA5)
             {
                 byte[] b;
                 if (IsPlp)
@@ -230,58 +190,23 @@ namespace SqlServerStandIn
                     if (n == 0xFFFF) return null;
                     b = i.Bytes(n);
                 }
-                return Text(b);
+                return Token == 0xE7 ? Encoding.Unicode.GetString(b) : (object)b;
             }
             int len = i.Byte();
             if (len == 0) return null;
             switch (Token)
             {
                 case 0x26: return len == 1 ? i.Byte() : len == 2 ? (short)i.UShort() : len == 4 ? i.Int() : i.Long();
-                case 0x68: return (long)i.Byte();
-                case 0x6D: return len == 4 ? BitConverter.ToSingle(i.Bytes(4), 0) : BitConverter.ToDouble(i.Bytes(8), 0);
-                case 0x6E: return Money(i, len);
-                case 0x6F: return DateTimeValue(i, len);
-                case 0x24: return new Guid(i.Bytes(16)).ToString().ToUpperInvariant();
-                case 0x6A:
-                case 0x6C:
+                case 0x6F:
+                    int d = i.Int();
+                    uint t = (uint)i.Int();
+                    return idBase.AddDays(d).AddMilliseconds(Math.Round(t * 10 / 3.0));
+                default:
                     bool lbPositive = i.Byte() == 1;
                     BigInteger n = new BigInteger(i.Bytes(len - 1), true, false);
-                    decimal d = (decimal)n / (decimal)BigInteger.Pow(10, Scale);
-                    return lbPositive ? d : -d;
-                default: // time, datetime2, datetimeoffset
-                    int liTimeLength = Token == 0x29 ? len : Token == 0x2A ? len - 3 : len - 5;
-                    byte[] tb = new byte[8];
-                    Array.Copy(i.Bytes(liTimeLength), tb, liTimeLength);
-                    long ticks = BitConverter.ToInt64(tb, 0) * (long)Math.Pow(10, 7 - Scale);
-                    if (Token == 0x29) return new DateTime(ticks);
-                    DateTime dt = DateTime.MinValue.AddDays(Int24(i)).AddTicks(ticks);
-                    if (Token == 0x2B) dt = dt.AddMinutes((short)i.UShort());
-                    return dt;
+                    decimal m = (decimal)n / (decimal)BigInteger.Pow(10, Scale);
+                    return lbPositive ? m : -m;
             }
-        }
-
-        object Text(byte[] b)
-        {
-            if (Token == 0xE7 || Token == 0xEF || Token == 0x63) return Encoding.Unicode.GetString(b);
-            if (Token == 0xA7 || Token == 0xAF || Token == 0x23) return imAnsi.GetString(b);
-            return b;
-        }
-
-        static int Int24(TdsIn i) { return i.Byte() | (i.Byte() << 8) | (i.Byte() << 16); }
-
-        static decimal Money(TdsIn i, int len)
-        {
-            if (len == 4) return i.Int() / 10000m;
-            long hi = i.Int(); long lo = (uint)i.Int();
-            return ((hi << 32) | lo) / 10000m;
-        }
-
-        static DateTime DateTimeValue(TdsIn i, int len)
-        {
-            if (len == 4) { int days = i.UShort(); return idBase.AddDays(days).AddMinutes(i.UShort()); }
-            int d = i.Int();
-            uint t = (uint)i.Int();
-            return idBase.AddDays(d).AddMilliseconds(Math.Round(t * 10 / 3.0));
         }
     }
 }
