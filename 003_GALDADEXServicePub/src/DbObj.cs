@@ -100,8 +100,10 @@ namespace GALDADEX.Service.Pub
             string connectionString;
             connectionString = "Data Source=dbhost.example;Initial Catalog=Drug;User ID=sa";
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder(connectionString);
-            s.UserID = "dba";
-            s.Password = "YOUR_DB_PASSWORD";
+            string vsUser = "", vsPassword = "";
+            AppTools.sjcxSet.GetLogin(ref vsUser, ref vsPassword); //数据库登录用户和密码
+            s.UserID = vsUser;
+            s.Password = vsPassword;
             s.DataSource = isServerName;
             s.InitialCatalog = isDbName;
             s.WorkstationID = Dns.GetHostName();
@@ -191,7 +193,10 @@ namespace GALDADEX.Service.Pub
             isDbName = vsDbName;
             isConnectString = "";
             if (iSqlConnect != null)
+            {
+                iSqlConnect.Close();
                 iSqlConnect = null;
+            }
         }
         #endregion
 
@@ -209,9 +214,8 @@ namespace GALDADEX.Service.Pub
                 string vsSQLColumn = "select * from syscolumns where id = object_id('" + vsTableName.Replace("'", "''") + "') ";
                 string vsErr = "";
                 DataTable vData = new DataTable();
-                SqlDataAdapter SelectAdapter = new SqlDataAdapter();
-                vsErr = GenDataAdapter(vsSQLColumn, ref SelectAdapter);
-                if (vsErr != "") throw new System.Exception(vsErr);
+                //系统列视图没有主键，只读取，不生成更新命令
+                SqlDataAdapter SelectAdapter = new SqlDataAdapter(vsSQLColumn, GetConnection());
                 SelectAdapter.Fill(vData);
                 SelectAdapter.Dispose();
                 vsSQL = "";
@@ -426,7 +430,7 @@ namespace GALDADEX.Service.Pub
             string vsSqlDbSign = " select dbsign from dinner ";
             DataSet vds = GetDataBySQL(vsSqlDbSign);
             string vsDbSign = vds.Tables[0].Rows[0][0].ToString();
-            if (vsDbSign == null) vsDbSign = "ZZ";
+            if (vsDbSign == null || vsDbSign == "") vsDbSign = "ZZ";
             return InsNo(vsInsName, "01", vsDbSign, ref vsBillId);
         }
         /// <summary>
@@ -437,10 +441,14 @@ namespace GALDADEX.Service.Pub
         /// <returns></returns>
         public virtual bool InsNo(string sInsName, string sOprSign, string sDbSign, ref string vsBillId)
         {
+            SqlConnection ls_conn = GetConnection();
+            //已打开的连接(如事务中)直接使用，不再打开和关闭
+            bool lbOpen = ls_conn.State != ConnectionState.Open;
             try
             {
-                SqlConnection ls_conn = GetConnection();
                 SqlCommand ls_cmd = new SqlCommand("p_Ins_No", ls_conn);
+                if (transaction != null && transaction.Connection == ls_conn)
+                    ls_cmd.Transaction = transaction;
                 ls_cmd.CommandType = CommandType.StoredProcedure;
                 SqlParameter UserParameter = ls_cmd.Parameters.Add("@OprSign",
                                                           SqlDbType.NVarChar,
@@ -461,15 +469,18 @@ namespace GALDADEX.Service.Pub
                                                           20);
                 UserParameter.Direction = ParameterDirection.Output;
 
-                ls_conn.Open();
+                if (lbOpen) ls_conn.Open();
                 ls_cmd.ExecuteNonQuery();
                 vsBillId = ls_cmd.Parameters["@BillId"].Value.ToString().ToUpper();
-                ls_conn.Close();
                 return true;
             }
             catch (System.Exception ex)
             {
                 throw new System.Exception("生成系统编号失败!" + ex.Message);
+            }
+            finally
+            {
+                if (lbOpen) ls_conn.Close();
             }
         }
         #endregion

@@ -29,7 +29,7 @@ namespace GALDADEX.Service.Pub
             foreach (string s in vsSJCX)
             {
                 vsText  = s;
-                vsText2 = vsText.Split(chTag);
+                vsText2 = vsText.Split(chTag, 2);
                 if (vsText2.GetLength(0) < 2) continue;
                 if (string.Compare(vsText2[0], vsKey, true) == 0)
                 {
@@ -61,7 +61,7 @@ namespace GALDADEX.Service.Pub
                     chTag = new char[] { '=' };
                     foreach (string s in vsSJCX)
                     {
-                        string[] vsText = s.Split(chTag);
+                        string[] vsText = s.Split(chTag, 2);
                         if (vsText.GetLength(0) == 2)
                         {
                             if (string.Compare(vsText[0], vsKey, true) == 0)
@@ -93,6 +93,16 @@ namespace GALDADEX.Service.Pub
                 vsServer = System.Net.Dns.GetHostName();
             }
             return true;
+        }
+        /// <summary>
+        /// 读取数据库登录用户和密码
+        /// </summary>
+        /// <param name="vsUser"></param>
+        /// <param name="vsPassword"></param>
+        /// <returns></returns>
+        public bool GetLogin(ref string vsUser, ref string vsPassword)
+        {
+            return GetValue(isFile, "数据库用户", ref vsUser) & GetValue(isFile, "数据库密码", ref vsPassword);
         }
         /// <summary>
         /// 保存服务ip
