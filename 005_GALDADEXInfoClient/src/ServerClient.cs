@@ -42,12 +42,6 @@ namespace GALDADEX.InfoClient
             }
         }
 
-        // 条件中的值：单引号加倍
-        private static string Quote(string vsValue)
-        {
-            return "'" + (vsValue ?? "").Replace("'", "''") + "'";
-        }
-
         /// <summary>
         /// 获取全部操作员
         /// </summary>
@@ -114,7 +108,7 @@ namespace GALDADEX.InfoClient
         /// </summary>
         public GALDADEXServer.dsInfo GetInfoRecord()
         {
-            return Call(s => s.GetInfoRecord(" and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(AppTools.OperatorId) + " and IsRead = 'N') "));
+            return Call(s => s.GetInfoRecord(AppTools.OperatorId));
         }
 
         /// <summary>
@@ -122,11 +116,8 @@ namespace GALDADEX.InfoClient
         /// </summary>
         public GALDADEXServer.dsInfo GetInfoHistory(DateTime vdtStart, DateTime vdtEnd, string vsOtherId)
         {
-            string lsWhere = " and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(AppTools.OperatorId) + ") " +
-                " and a.FsDate >= " + Quote(vdtStart.ToString("yyyy-MM-dd")) + " and a.FsDate < " + Quote(vdtEnd.AddDays(1).ToString("yyyy-MM-dd")) + " ";
-            if (vsOtherId != "")
-                lsWhere += " and (a.FsrId = " + Quote(vsOtherId) + " or (a.FsrId = " + Quote(AppTools.OperatorId) +
-                    " and a.InfoId in (select InfoId from InfoReader where CkrId = " + Quote(vsOtherId) + "))) ";
+            // 查看者;开始日期;结束日期(不含);对方
+            string lsWhere = AppTools.OperatorId + ";" + vdtStart.ToString("yyyy-MM-dd") + ";" + vdtEnd.AddDays(1).ToString("yyyy-MM-dd") + ";" + vsOtherId;
             return Call(s => s.GetInfoRecord(lsWhere));
         }
 

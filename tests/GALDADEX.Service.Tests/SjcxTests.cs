@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.IO;
+using GALDADEX.Service.Pub;
 using GALDADEX.Service.SJCX;
 using Xunit;
 
@@ -31,19 +33,53 @@ namespace GALDADEX.Service.Tests
             Assert.Equal("KC123|" + lsPhone2, ldt.Rows[0][0] + "|" + ldt.Rows[1][1]);
             Assert.Equal("KC123", T.Query("select reply from sms_cxjl where cx_code = @p0", lsCode).Rows[0][0]);
 
+            string lsNone = T.Uid("N"); // a template query that finds no row answers an empty result
+            T.Exec("insert into sms_cxmb(mb_id,mb_code,mb_gs,cx_sql) values(@p0,@p0,'商品=@spbm','select mb_id from sms_cxmb where mb_id = ''@spbm''')", lsNone);
+            Assert.Equal("", iClient.ClientDataQuery("代码:" + lsNone + ",商品=无", ref lsResult));
+            Assert.Equal("", lsResult);
+
             Assert.Equal("查询短信未包含代码信息!", iClient.ClientDataQuery("商品=123", ref lsResult));
             Assert.Equal("", lsResult);
         }
 
         [Fact]
+        public void NumbersAreTakenInsideAnOpenTransactionAndTheLoginComesFromTheSettings()
+        {
+            DbObj lDb = new DbObj();
+            lDb.SetInfo();
+            lDb.OpenConnection();
+            Assert.Equal("", lDb.BeginTransaction());
+            string lsNo = "";
+            Assert.True(lDb.InsNo("TestNo", "01", "ZZ", ref lsNo));
+            Assert.Equal("", lDb.Commit());
+            Assert.True(lDb.InsNo("TestNo", "01", "ZZ", ref lsNo));
+            lDb.CloseConnection();
+
+            string lsIni = File.ReadAllText("SJCXSet.ini");
+            try
+            {
+                AppTools.sjcxSet.SetValue("SJCXSet.ini", "数据库用户", "tester");
+                lDb.SetInfo();
+                Assert.Contains("User ID=tester;", lDb.GetConnectString());
+            }
+            finally
+            {
+                File.WriteAllText("SJCXSet.ini", lsIni);
+            }
+        }
+
+        [Fact]
         public void TimerAnswersUnreadReceivedSmsAndMarksIt()
         {
-            string lsCode = NewTemplate(), lsPhone = T.Uid("139"), lsId = T.Uid("S");
+            string lsCode = NewTemplate(), lsPhone = T.Uid("139"), lsId = T.Uid("S"), lsBad = T.Uid("137");
+            T.Exec("insert into sms_receive(sr_id,phone,receive_code,content,receive_date,isqry) values(@p0,@p1,'1',@p2,@p3,'N')", lsId + "0", lsBad, "商品=7", DateTime.Now);
             T.Exec("insert into sms_receive(sr_id,phone,receive_code,content,receive_date,isqry) values(@p0,@p1,'1',@p2,@p3,'N')", lsId, lsPhone, "代码:" + lsCode + ",商品=7", DateTime.Now);
 
             Assert.Equal("", new SMSQuery().Run());
             Assert.Equal("Y", T.Query("select isqry from sms_receive where sr_id = @p0", lsId).Rows[0][0]);
             Assert.Equal("KC7", T.Query("select s.content from sms s,sms_detail d where s.sms_id = d.sms_id and d.code = @p0", lsPhone).Rows[0][0]);
+            // each reply is logged with its own answer, not the one of the message before
+            Assert.Equal("查询短信未包含代码信息!|KC7", T.Query("select reply from sms_cxjl where call_num = @p0", lsBad).Rows[0][0] + "|" + T.Query("select reply from sms_cxjl where call_num = @p0", lsPhone).Rows[0][0]);
         }
     }
 }

@@ -47,6 +47,9 @@ namespace GALDADEX.Service.Tests
             lForm.Close(); // 退出, after the question
             Assert.Equal(0, Opened(lTools));
             Assert.ThrowsAny<CommunicationException>(() => System.Threading.Tasks.Task.Run(() => T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping()).GetAwaiter().GetResult());
+            lTools.StartService(); // stopped services start again
+            Assert.Equal(3, Opened(lTools));
+            lTools.StopService();
         }
 
         [Fact]

@@ -61,16 +61,26 @@ namespace GALDADEX.Service.Tests
             ds.InfoRecordFileBlob.AddInfoRecordFileBlobRow(b);
             Assert.Equal("", iClient.SaveInfo(ds));
 
-            string lsUnread = " and a.InfoId in (select InfoId from InfoReader where CkrId = '" + B + "' and IsRead = 'N') ";
-            dsInfo lGot = iClient.GetInfoRecord(lsUnread);
+            dsInfo lGot = iClient.GetInfoRecord(B); // B's unread messages
             Assert.Equal(1, lGot.InfoRecord.Count);
             Assert.NotEqual("New", lGot.InfoRecord[0].InfoId);
             Assert.Equal("你好|名" + A + "|名" + B + ";名" + C, lGot.InfoRecord[0].InfoContent + "|" + lGot.InfoRecord[0].FsrXm + "|" + lGot.InfoRecord[0].Reader);
-            Assert.Equal(1, iClient.GetNewInfoCount(lsUnread));
+            Assert.Equal(1, iClient.GetNewInfoCount(B));
 
             Assert.Equal("", iClient.SetInfoIsRead(lGot, B));
-            Assert.Equal(0, iClient.GetNewInfoCount(lsUnread));
-            Assert.Equal(1, iClient.GetNewInfoCount(lsUnread.Replace(B, C)));
+            Assert.Equal(0, iClient.GetNewInfoCount(B));
+            Assert.Equal(1, iClient.GetNewInfoCount(C));
+
+            // a new message saved with a dataset that still holds an earlier message's file: the file stays with its message
+            dsInfo.InfoRecordRow r2 = lGot.InfoRecord.NewInfoRecordRow();
+            r2.InfoId = "New"; r2.FsrId = A; r2.InfoContent = "再见"; r2.FsDate = DateTime.Now;
+            lGot.InfoRecord.AddInfoRecordRow(r2);
+            Assert.Equal("", iClient.SaveInfo(lGot));
+            string lsDay = DateTime.Today.ToString("yyyy-MM-dd") + ";" + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+            dsInfo lHistory = iClient.GetInfoRecord(B + ";" + lsDay + ";" + A); // B's messages of today with A
+            Assert.Equal(lGot.InfoRecord[0].InfoId + "|" + lGot.InfoRecordFile[0].FId, lHistory.InfoRecord[0].InfoId + "|" + lHistory.InfoRecordFile[0].FId);
+            // a request that fails tells the client no details, such as the SQL
+            Assert.DoesNotContain("SELECT", Assert.ThrowsAny<FaultException>(() => iClient.GetInfoRecord(B + ";-;-")).Message);
 
             decimal ldLength;
             Assert.Equal(laFile, iClient.GetFileByte(lGot.InfoRecordFile[0].FId, out ldLength));
@@ -96,6 +106,11 @@ namespace GALDADEX.Service.Tests
             dsInfo lGroups = iClient.GetGroupInfo(A);
             Assert.Equal("组" + A, lGroups.ReaderGroup[0].GroupName);
             Assert.Equal(2, lGroups.ReaderGroupMen.Count);
+            // a new group saved with a dataset that holds another group's members: they stay in their group
+            dsInfo.ReaderGroupRow g2 = lGroups.ReaderGroup.NewReaderGroupRow();
+            g2.GroupName = "组2" + A; g2.OperatorId = A; g2.DSort = 2;
+            lGroups.ReaderGroup.AddReaderGroupRow(g2);
+            Assert.Equal("", iClient.SaveInfo(lGroups));
             Assert.Equal("名" + B + ";名" + C, iClient.QueryGroupInfo(A).ReaderGroupQuery[0].Members);
 
             dsInfo lById = iClient.GetGroupInfoById(lGroups.ReaderGroup[0].GroupId);
@@ -104,6 +119,32 @@ namespace GALDADEX.Service.Tests
             Assert.Equal("", iClient.SaveInfo(lById));
             lById = iClient.GetGroupInfoById(lGroups.ReaderGroup[0].GroupId);
             Assert.Equal(C, lById.ReaderGroupMen[0].OperatorId + (lById.ReaderGroupMen.Count == 1 ? "" : " and more"));
+        }
+
+        /// <summary>the operator sign (after the database sign) of the number a new message gets</summary>
+        private string SignOfNewMessage()
+        {
+            dsInfo ds = new dsInfo();
+            dsInfo.InfoRecordRow r = ds.InfoRecord.NewInfoRecordRow();
+            r.InfoId = "New"; r.FsrId = A; r.InfoContent = "号"; r.FsDate = DateTime.Now;
+            ds.InfoRecord.AddInfoRecordRow(r);
+            dsInfo.InfoReaderRow rd = ds.InfoReader.NewInfoReaderRow();
+            rd.InfoId = "New"; rd.CkrId = T.Uid("R") + ds.GetHashCode();
+            ds.InfoReader.AddInfoReaderRow(rd);
+            Assert.Equal("", iClient.SaveInfo(ds));
+            return iClient.GetInfoRecord(rd.CkrId).InfoRecord[0].InfoId.Substring(2, 2);
+        }
+
+        [Fact]
+        public void NewNumbersCarryTheSignOfTheOperatorLastConnected()
+        {
+            string D = T.Uid("D");
+            T.Exec("insert into operator(operator_id,operator_name,dm,select_code,sign) values(@p0,@p0,@p0,@p0,'07')", D);
+            Assert.Equal("01", SignOfNewMessage());
+            Assert.Equal("", iClient.ConnectServer(D, "Drug"));
+            Assert.Equal("07", SignOfNewMessage());
+            Assert.Equal("", iClient.ConnectServer(T.Uid("none"), "Drug")); // no such operator: sign ZZ
+            Assert.Equal("ZZ", SignOfNewMessage());
         }
 
         [Fact]
@@ -120,7 +161,7 @@ namespace GALDADEX.Service.Tests
         [Fact]
         public void OperatorsAndRights()
         {
-            dsInfo ds = iClient.GetOperator(" and operator_id = '" + B + "' ");
+            dsInfo ds = iClient.GetOperator(B);
             Assert.Equal("名" + B + "|N", ds._operator[0].operator_name + "|" + ds._operator[0].Choosed);
 
             string lsFunc = T.Uid("F");

@@ -35,7 +35,10 @@ namespace GALDADEX.Service.Tests
             Assert.Equal(new[] { "zb.bin" }, iClient.GetFileList(1));
             Assert.Equal(la, T.Read(iClient.GetFileStream("za.txt")));
             Assert.Contains("za.txt", Encoding.UTF8.GetString(T.Read(iClient.GetFileStream("UpdateList.dat"))));
+            Directory.CreateDirectory("TempFile");
+            Array.ForEach(Directory.GetFiles("TempFile"), File.Delete);
             Assert.Equal(lb, T.Gunzip(T.Read(iClient.GetFileStreamGZip("zb.bin"))));
+            Assert.True(T.Until(() => Directory.GetFiles("TempFile").Length == 0)); // the temporary gzip file goes once sent
             Assert.Equal(lb.Length, iClient.GetFileLength("zb.bin"));
 
             int liParts = iClient.GetFileSubTotleNum("zb.bin");
@@ -47,6 +50,8 @@ namespace GALDADEX.Service.Tests
                 lJoined.Write(lPart, 0, lPart.Length);
             }
             Assert.Equal(lb, T.Gunzip(lJoined.ToArray()));
+            Upload("zb.bin", la, 2); // uploaded again, smaller: only its own part is left
+            Assert.Equal(new[] { "zb.bin+1+001" }, Directory.GetFiles("CompressFiles", "zb.bin+*").Select(Path.GetFileName));
 
             Assert.Equal("", iClient.RemoveFile("zb.bin"));
             Assert.Equal(new[] { "za.txt" }, iClient.GetFileList(0));

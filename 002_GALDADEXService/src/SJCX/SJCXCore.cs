@@ -204,7 +204,8 @@ namespace GALDADEX.Service.SJCX
             DbObj iselfDb = new DbObj();
             iselfDb.SetInfo();
             DataSet thDs = iselfDb.GetDataBySQL(ls_Query_sql);
-            ls_result = thDs.Tables[0].Rows[0][0].ToString();
+            if (thDs.Tables[0].Rows.Count > 0) //没有查到数据时结果为空
+                ls_result = thDs.Tables[0].Rows[0][0].ToString();
             vs_result = ls_result;
             return string.Empty;
         }

@@ -53,7 +53,7 @@ namespace GALDADEX.Service.SJCX
                 iServerHost = WCFService.Ins().GetService("手机查询服务",
                     AppTools.sjcxSet.GetPortNum("手机查询端口"), "SJCX", "XSDWCFService", typeof(SJCXService),
                     typeof(ISJCXService), ref isUri);
-                ib_Started = true;
+                ib_Started = iServerHost != null;
             }
         }
         /// <summary>
@@ -65,6 +65,7 @@ namespace GALDADEX.Service.SJCX
                 return;
 
             WCFService.Ins().StopService(iServerHost);
+            ib_Started = false;
         }
 
         /// <summary>

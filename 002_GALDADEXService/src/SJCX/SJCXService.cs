@@ -6,8 +6,8 @@ using GALDADEX.Service.Pub;
 
 namespace GALDADEX.Service.SJCX
 {
-    //设置总是返回错误明细，方便在客户端调试，上线时请注释！
-    [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults = true,
+    //不向客户端返回错误明细
+    [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults = false,
          InstanceContextMode = System.ServiceModel.InstanceContextMode.Single
         )]
     public class SJCXService : ISJCXService

@@ -69,6 +69,7 @@ namespace GALDADEX.Service.SJCX
                     dbTool.ExecuteSQL(vsSql);
                     //查询核心，并返回查询结果及说明
                     vsMsg = qCore.DataQuery(lsCont, lsPhone, ref lsjlContent);
+                    lsReply = lsjlContent; //回复为本条的查询结果，出错时为错误说明
                     if (!string.IsNullOrEmpty(vsMsg))
                         lsReply = vsMsg;
 

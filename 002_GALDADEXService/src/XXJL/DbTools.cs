@@ -24,6 +24,7 @@ namespace GALDADEX.Service.XXJL
         {
             dbName = vsDbName;
             operatorId = vsOperatorId;
+            dbSign = ""; //下次取号时重新读取帐套和操作员标志
             return "";
         }
 
@@ -37,8 +38,10 @@ namespace GALDADEX.Service.XXJL
             
             SqlConnectionStringBuilder con = new SqlConnectionStringBuilder(sCon);
             con.ApplicationName = "GALDADEX.Service.XXJL";
-            con.UserID = "dba";
-            con.Password = "<password>";
+            string lsUser = "", lsPassword = "";
+            GALDADEX.Service.Pub.AppTools.sjcxSet.GetLogin(ref lsUser, ref lsPassword); //数据库登录用户和密码
+            con.UserID = lsUser;
+            con.Password = lsPassword;
             con.Pooling = true;
             con.DataSource = serverName;
             con.InitialCatalog = dbName;
@@ -75,8 +78,8 @@ namespace GALDADEX.Service.XXJL
                 da.SelectCommand.Parameters.AddWithValue("@operator_id", operatorId ?? "");
                 dt = new DataTable();
                 da.Fill(dt);
-                operatorSign = dt.Rows[0][0].ToString();
-                if (operatorSign == null)
+                operatorSign = dt.Rows.Count >= 1 ? dt.Rows[0][0].ToString() : "";
+                if ((operatorSign == null) || (operatorSign == ""))
                     operatorSign = "ZZ";
             }
             return InsNo(vsInsName, operatorSign, dbSign, ref vsBillId);
@@ -93,9 +96,9 @@ namespace GALDADEX.Service.XXJL
         public static bool InsNo(string sInsName, string sOprSign, string sDbSign, ref string vsBillId)
         {
             //取流水号
+            SqlConnection MyConnection = new SqlConnection(GetConnectString());
             try
             {
-                SqlConnection MyConnection = new SqlConnection(GetConnectString());
 
                 SqlCommand myCommand = new SqlCommand("p_Ins_No", MyConnection);
                 myCommand.CommandType = CommandType.StoredProcedure;
@@ -112,12 +115,15 @@ namespace GALDADEX.Service.XXJL
                 myCommand.ExecuteNonQuery();
                 
                 vsBillId = myCommand.Parameters["@BillId"].Value.ToString().ToUpper();
-                MyConnection.Close();
                 return true;
             }
             catch (Exception ec)
             {
                 throw new Exception("生成系统编号失败!" + ec.Message);
+            }
+            finally
+            {
+                MyConnection.Close();
             }
         }
     }

@@ -6,8 +6,8 @@ using System.Linq;
 
 namespace GALDADEX.Service.XXJL
 {
-    //设置总是返回错误明细，方便在客户端调试，上线时请注释！
-    [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults = true)]
+    //不向客户端返回错误明细
+    [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults = false)]
     public class InfoServer : IInfoServer
     {
         private static String operatorId = "";
@@ -21,7 +21,7 @@ namespace GALDADEX.Service.XXJL
         /// <summary>
         /// 获取消息记录
         /// </summary>
-        /// <param name="vsWhere">记录筛选条件</param>
+        /// <param name="vsWhere">记录筛选条件：查看者[;开始日期;结束日期[;对方]]，只有查看者时取其未读的消息</param>
         /// <returns></returns>
         public dsInfo GetInfoRecord(String vsWhere)
         {
@@ -39,13 +39,14 @@ namespace GALDADEX.Service.XXJL
                         "cast(23456 as numeric(20,0)) as FontColor,"+
                         "cast('' as varchar(500)) as Reader     FROM InfoRecord a,operator b    where a.FsrId *= b.operator_id ";
                 if (vsWhere.Length >= 1)
-                    lsSql += vsWhere;
+                    lsSql += GetInfoWhere(vsWhere);
 
                 if (vsWhere.IndexOf("order by") <= 0)
                     lsSql += " order by a.InfoId ";
 
                 //定义数据接口
                 SqlDataAdapter vdaObj = new SqlDataAdapter(lsSql, vsConn);
+                AddInfoWhereParameters(vdaObj.SelectCommand, vsWhere);
                 //取出记录数据
                 dsInfo vdsInfo = new dsInfo();
 
@@ -57,8 +58,9 @@ namespace GALDADEX.Service.XXJL
                 //----------------------
                 lsSql = " SELECT f.FId, f.InfoId, f.FName   FROM InfoRecordFile f,InfoRecord a,operator b where f.InfoId = a.Infoid    and a.FsrId *= b.operator_id ";
                 if (vsWhere.Length >= 1)
-                    lsSql += vsWhere;
+                    lsSql += GetInfoWhere(vsWhere);
                 SqlDataAdapter vdaObj0 = new SqlDataAdapter(lsSql, vsConn);
+                AddInfoWhereParameters(vdaObj0.SelectCommand, vsWhere);
                 vdaObj0.Fill(vdsInfo.InfoRecordFile);
                 vdaObj0.Dispose();
                 //迭代取出查看者
@@ -138,6 +140,9 @@ namespace GALDADEX.Service.XXJL
                         //取文件编号
                         foreach (dsInfo.InfoRecordFileRow drFile in vdsInfo.InfoRecordFile.Rows)
                         {
+                            //只给新增的文件编号
+                            if (drFile.RowState != System.Data.DataRowState.Added)
+                                continue;
                             String vsFile = "";
                             //取新号
                             lsMag = InsNo("InfoFileId", ref vsFile);
@@ -215,8 +220,8 @@ namespace GALDADEX.Service.XXJL
                         //迭代把成员设置为相同
                         foreach (dsInfo.ReaderGroupMenRow drMember in vdsInfo.ReaderGroupMen.Rows)
                         {
-                            //已删除跳过
-                            if (drMember.RowState == System.Data.DataRowState.Deleted)
+                            //只有新增的成员归入新组，已删除的、其它组的跳过
+                            if (drMember.RowState != System.Data.DataRowState.Added)
                                 continue;
 
                             drMember.GroupId = vsGroupId;
@@ -330,15 +335,42 @@ namespace GALDADEX.Service.XXJL
         }
 
 
-        //取指定条件的消息数
+        /// <summary>
+        /// 消息筛选条件，值都作为参数：查看者[;开始日期;结束日期[;对方]]，只有查看者时取其未读的消息
+        /// </summary>
+        private static String GetInfoWhere(String vsWhere)
+        {
+            String[] laWhere = vsWhere.Split(';');
+            if (laWhere.Length < 3)
+                return " and a.InfoId in (select InfoId from InfoReader where CkrId = @CkrId and IsRead = 'N') ";
+            String lsWhere = " and a.InfoId in (select InfoId from InfoReader where CkrId = @CkrId) and a.FsDate >= @Start and a.FsDate < @End ";
+            if (laWhere.Length >= 4 && laWhere[3] != "")
+                lsWhere += " and (a.FsrId = @Other or (a.FsrId = @CkrId and a.InfoId in (select InfoId from InfoReader where CkrId = @Other))) ";
+            return lsWhere;
+        }
+
+        private static void AddInfoWhereParameters(SqlCommand vCmd, String vsWhere)
+        {
+            String[] laWhere = vsWhere.Split(';');
+            vCmd.Parameters.AddWithValue("@CkrId", laWhere[0]);
+            if (laWhere.Length < 3)
+                return;
+            vCmd.Parameters.AddWithValue("@Start", DateTime.Parse(laWhere[1]));
+            vCmd.Parameters.AddWithValue("@End", DateTime.Parse(laWhere[2]));
+            if (laWhere.Length >= 4)
+                vCmd.Parameters.AddWithValue("@Other", laWhere[3]);
+        }
+
+        //取指定条件的消息数，条件同GetInfoRecord
         public int GetNewInfoCount(String vsWhere)
         {
             String lsSql = "SELECT count(InfoId) FROM InfoRecord a";
             if (vsWhere.Length >= 1)
-                lsSql += " Where 1 = 1 " + vsWhere;
+                lsSql += " Where 1 = 1 " + GetInfoWhere(vsWhere);
 
             //定义数据接口
             SqlDataAdapter vdaObj = new SqlDataAdapter(lsSql, GetConnectString());
+            AddInfoWhereParameters(vdaObj.SelectCommand, vsWhere);
             //取出记录数据
             System.Data.DataTable dtOjb = new System.Data.DataTable();
             vdaObj.Fill(dtOjb);
@@ -451,7 +483,7 @@ namespace GALDADEX.Service.XXJL
         }
 
 
-        //取指定的操作员记录
+        //取指定的操作员记录：vsWhere为操作员代码，为空时取全部
         public dsInfo GetOperator(String vsWhere)
         {
             //实例化一个记录集
@@ -462,10 +494,11 @@ namespace GALDADEX.Service.XXJL
                               "rtrim(select_code) as select_code ,'N' as Choosed From operator ";
 
             if (vsWhere != "")
-                lsSql += " where 1 = 1 " + vsWhere;
+                lsSql += " where 1 = 1 and operator_id = @OperatorId ";
 
             //定义数据接口
             SqlDataAdapter vdaOperator = new SqlDataAdapter(lsSql, GetConnectString());
+            vdaOperator.SelectCommand.Parameters.AddWithValue("@OperatorId", vsWhere);
 
             //填充数据记录
             vdaOperator.Fill(dsInfo._operator);

@@ -18,13 +18,14 @@ namespace GALDADEX.Service.XXJL
             if (ib_Started == false)
             {
                 iselfHost = WCFService.Ins().GetService("信息交流服务", "8123", "InfoServer", "GALDADEXInfoServer", typeof(InfoServer), typeof(IInfoServer), ref isUri);
-                ib_Started = true;
+                ib_Started = iselfHost != null;
             }
         }
 
         public void StopService()
         {
             WCFService.Ins().StopService(iselfHost);
+            ib_Started = false;
         }
 
         public string GetServiceInfo()

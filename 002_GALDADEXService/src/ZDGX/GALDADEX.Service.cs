@@ -8,7 +8,7 @@ namespace GALDADEX.Service.ZDGX
 	/// <summary>
 	/// 自动更新服务
 	/// </summary>
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
+    [ServiceBehavior(IncludeExceptionDetailInFaults = false)]
     public class UpdateService : IUpdateService
     {
         /// <summary>
@@ -126,13 +126,11 @@ namespace GALDADEX.Service.ZDGX
 
                 string lsSourceFile = GetFilePath(this.is_UpdatePath, ls_FileName);
 
-                int liTmpCount = FileClass.ii_FileCount;
+                int liTmpCount = System.Threading.Interlocked.Increment(ref FileClass.ii_FileCount) - 1; // 同时下载时各用各的临时文件
 
                 string lsTmpCompressFile = Path.Combine("TempFile", "Tmp" + liTmpCount.ToString() + ".dat"); // 压缩去向
 
-                FileClass.ii_FileCount++;
-
-                FileStream lsFileStream = new FileStream(lsSourceFile, FileMode.Open);
+                FileStream lsFileStream = new FileStream(lsSourceFile, FileMode.Open, FileAccess.Read);
 
                 byte[] lsLengthByteArgth; // 字节数组         
 
@@ -160,7 +158,8 @@ namespace GALDADEX.Service.ZDGX
                 lsResult.Write(lsByte, 0, liCount);
                 lsResult.Close();
 
-                FileStream retStream = File.OpenRead(lsTmpCompressFile);
+                // 临时文件在流发送完关闭时删除
+                FileStream retStream = new FileStream(lsTmpCompressFile, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, FileOptions.DeleteOnClose);
 
                 return retStream;
             }
@@ -345,9 +344,14 @@ namespace GALDADEX.Service.ZDGX
                 // Create the new file.     
                 FileStream newStream = File.Open(filePath, FileMode.Create, FileAccess.Write);
 
-                CopyStream(stream, newStream);
-                
-                newStream.Close();
+                try
+                {
+                    CopyStream(stream, newStream);
+                }
+                finally
+                {
+                    newStream.Close();
+                }
                 stream.Close();
 
                 return string.Empty;
@@ -409,6 +413,8 @@ namespace GALDADEX.Service.ZDGX
                 // =====================以下为分段代码部分=========================//
                 //////////////////////////////////////////////////////////////////////
                 if (!Directory.Exists(is_CompressPath)) Directory.CreateDirectory(is_CompressPath);
+
+                DeleteCompressFile(vs_FileName); // 块数可能变化，先删除旧的子文件
 
                 string lsCompressRoot = Path.GetFullPath(is_CompressPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 
@@ -587,12 +593,17 @@ namespace GALDADEX.Service.ZDGX
         {
             vs_log = System.DateTime.Now.ToString() + "    " + vs_log;
 
-            FileStream fs = new FileStream(is_logFile, FileMode.Append, FileAccess.Write, FileShare.Write);
-			fs.Close();
-			StreamWriter w = new StreamWriter(is_logFile, true, System.Text.Encoding.UTF8);
-			w.WriteLine(vs_log);
-			w.Close();
+            lock (io_LogLock) // 同时写日志时依次写入
+            {
+                FileStream fs = new FileStream(is_logFile, FileMode.Append, FileAccess.Write, FileShare.Write);
+                fs.Close();
+                StreamWriter w = new StreamWriter(is_logFile, true, System.Text.Encoding.UTF8);
+                w.WriteLine(vs_log);
+                w.Close();
+            }
 		}
+
+        private static readonly object io_LogLock = new object();
 
         /// <summary>
         /// 错误日志文件

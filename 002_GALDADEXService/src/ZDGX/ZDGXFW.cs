@@ -29,7 +29,7 @@ namespace GALDADEX.Service.ZDGX {
                 // isUri is passed by ref so the address the host is given can be reported later by
                 // GetServiceInfo.
                 iselfHost = WCFService.Ins().GetService("自动更需服务", "1999", "AutoUpdateService", "GALDADEXAutoUpdateService", typeof(UpdateService), typeof(IUpdateService), ref isUri);
-                ib_Started = true;
+                ib_Started = iselfHost != null;
             }
         }
 
@@ -38,6 +38,7 @@ namespace GALDADEX.Service.ZDGX {
         /// </summary>
         public void StopService() {
             WCFService.Ins().StopService(iselfHost);
+            ib_Started = false;
         }
         /// <summary>
         /// 获取服务状态信息
