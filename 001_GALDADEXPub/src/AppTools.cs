@@ -1095,13 +1095,13 @@ namespace GALDADEX.Pub
         /// <summary>
         /// Finds a menu item by a dotted caption path below vMenu. When only the final part is
         /// missing, a new item is appended under vMenu and wired to the shared click handler. A
-        /// missing middle part returns null.
+        /// missing middle part returns null; an empty path names vMenu itself.
         /// </summary>
         public static ToolStripMenuItem GetMenuItem(ToolStripMenuItem vMenu, string vsMenuPath)
         {
             string strPath;
             bool IsCreate = false;
-            if (!(vsMenuPath.Length > 0)) return null;
+            if (!(vsMenuPath.Length > 0)) return vMenu;
             //获取目标菜单项
 
             if (!(vsMenuPath.IndexOf('.') > 0))
@@ -1121,7 +1121,6 @@ namespace GALDADEX.Pub
                 {
                     if (string.Compare(m.Text, strPath, true) == 0)
                     {
-                        if (IsCreate) return m as ToolStripMenuItem;
                         return GetMenuItem(m as ToolStripMenuItem, vsMenuPath);
 
                     }

@@ -186,7 +186,8 @@ namespace GALDADEX.Pub.Tests
             {
                 return new List<AdjustMenuItem> {
                     new AdjustMenuItem { Position = "文件.导入", Text = "导入数据", Hide = true },
-                    new AdjustMenuItem { Position = "文件.新功能", FuncName = "新功能" } };
+                    new AdjustMenuItem { Position = "文件.新功能", FuncName = "新功能" },
+                    new AdjustMenuItem { Position = "帮助", Hide = true } };
             }
         }
 
@@ -199,6 +200,8 @@ namespace GALDADEX.Pub.Tests
             AppTools.MdiFrame = frame;
             ToolStripMenuItem file = new ToolStripMenuItem("文件");
             frame.MainMenuStrip.Items.Add(file);
+            ToolStripMenuItem help = new ToolStripMenuItem("帮助");
+            frame.MainMenuStrip.Items.Add(help);
             ToolStripMenuItem import = new GALDADEXToolStripMenuItem("导入") { ToolTipText = "导入提示", Enabled = false };
             file.DropDownItems.Add(import);
             string tip = "";
@@ -212,6 +215,7 @@ namespace GALDADEX.Pub.Tests
             AppTools.AdjustMent(frame.MainMenuStrip);
             Assert.Equal("导入数据", import.Text);
             Assert.False(import.Available);
+            Assert.False(help.Available);
             Assert.Equal("新功能", file.DropDownItems[1].Text);
             AppTools.PopupContextMenu(frame.MainMenuStrip, "文件.新功能", Point.Empty);
             Assert.Equal(new[] { "新功能" }, entry.Entered);
