@@ -40,10 +40,17 @@ namespace GALDADEX.Pub
         protected override void OnHandleCreated(System.EventArgs e)
         {
             base.OnHandleCreated(e);
-            // Initial runs every time the handle is created, including re-creation, so any date
-            // the user entered is reset then.
-            Initial();
+            // Initial fills in the starting date only while no date has been set, so a date
+            // assigned before the handle is created, or entered before it is re-created, is kept.
+            if (ibValueSet) CustomFormat = " yyyy/MM/dd"; else Initial();
         }
+
+        protected override void OnValueChanged(System.EventArgs eventargs)
+        {
+            ibValueSet = true;
+            base.OnValueChanged(eventargs);
+        }
+        private bool ibValueSet = false;
 
         protected override void Dispose(bool disposing)
         {

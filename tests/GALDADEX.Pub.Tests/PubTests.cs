@@ -233,6 +233,14 @@ namespace GALDADEX.Pub.Tests
                 Assert.True(AppTools.ChooseDateRange(ref start, ref end));
             Assert.Equal(new DateTime(2024, 3, 1), start);
             Assert.Equal(DateTime.Today, end);
+
+            Form form = new Form();
+            KzDateTimePicker picker = new KzDateTimePicker { Value = start };
+            form.Controls.Add(picker);
+            form.Show();
+            form.ShowInTaskbar = false;   // re-creates the handles
+            Assert.Equal(" 2024/03/01", picker.Text);
+            form.Close();
         }
 
         class Grid : GALDADEXDataGridView
