@@ -37,8 +37,9 @@ namespace GALDADEX.Pub {
 				string[] lst = AppTools.appData.GetFuncHistoryList();
 				string str = string.Empty;
 
-				// Clears old links before rebuilding, so repeated calls don't duplicate entries; a
-				// failed load leaves the panel empty.
+				// Disposes and clears old links before rebuilding, so repeated calls don't duplicate
+				// entries; a failed load leaves the panel empty.
+				for (int i = this.Controls.Count - 1; i >= 0; i--) this.Controls[i].Dispose();
 				this.Controls.Clear();
 				for (int i = 0; i < lst.Length; i++) {
 					str = lst[i];
