@@ -821,6 +821,8 @@ namespace GALDADEX.Pub
                         ls.Items.Add(lNewItem);
                     }
                 }
+                // Disposed once closed, after the clicked item, if any, has run.
+                ls.Closed += delegate { ls.BeginInvoke(new MethodInvoker(ls.Dispose)); };
                 ls.Show(vPoint);
             }
             else vMenu.PerformClick();
