@@ -751,7 +751,7 @@ namespace GALDADEX.Pub
                     return PopupContextMenu(m, vsMenuPath, vPoint);
                 }
             }
-            return true;
+            return false;
         }
         private static bool PopupContextMenu(ToolStripMenuItem vMenu, string vsMenuPath, Point vPoint)
         {
@@ -783,7 +783,7 @@ namespace GALDADEX.Pub
                     }
                 }
             }
-            return true;
+            return false;
         }
         /// <summary>
         /// Builds a temporary context menu that mirrors the item's direct children. Each copy keeps
