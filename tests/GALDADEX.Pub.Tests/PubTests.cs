@@ -186,7 +186,8 @@ namespace GALDADEX.Pub.Tests
             {
                 return new List<AdjustMenuItem> {
                     new AdjustMenuItem { Position = "文件.导入", Text = "导入数据", Hide = true },
-                    new AdjustMenuItem { Position = "文件.新功能", FuncName = "新功能" } };
+                    new AdjustMenuItem { Position = "文件.新功能", FuncName = "新功能" },
+                    new AdjustMenuItem { Position = "帮助", Hide = true } };
             }
         }
 
@@ -199,6 +200,8 @@ namespace GALDADEX.Pub.Tests
             AppTools.MdiFrame = frame;
             ToolStripMenuItem file = new ToolStripMenuItem("文件");
             frame.MainMenuStrip.Items.Add(file);
+            ToolStripMenuItem help = new ToolStripMenuItem("帮助");
+            frame.MainMenuStrip.Items.Add(help);
             ToolStripMenuItem import = new GALDADEXToolStripMenuItem("导入") { ToolTipText = "导入提示", Enabled = false };
             file.DropDownItems.Add(import);
             string tip = "";
@@ -212,6 +215,7 @@ namespace GALDADEX.Pub.Tests
             AppTools.AdjustMent(frame.MainMenuStrip);
             Assert.Equal("导入数据", import.Text);
             Assert.False(import.Available);
+            Assert.False(help.Available);
             Assert.Equal("新功能", file.DropDownItems[1].Text);
             AppTools.PopupContextMenu(frame.MainMenuStrip, "文件.新功能", Point.Empty);
             Assert.Equal(new[] { "新功能" }, entry.Entered);
@@ -229,6 +233,14 @@ namespace GALDADEX.Pub.Tests
                 Assert.True(AppTools.ChooseDateRange(ref start, ref end));
             Assert.Equal(new DateTime(2024, 3, 1), start);
             Assert.Equal(DateTime.Today, end);
+
+            Form form = new Form();
+            KzDateTimePicker picker = new KzDateTimePicker { Value = start };
+            form.Controls.Add(picker);
+            form.Show();
+            form.ShowInTaskbar = false;   // re-creates the handles
+            Assert.Equal(" 2024/03/01", picker.Text);
+            form.Close();
         }
 
         class Grid : GALDADEXDataGridView
