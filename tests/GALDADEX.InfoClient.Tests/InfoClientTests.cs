@@ -235,6 +235,25 @@ public class InfoClientTests : IClassFixture<InfoService>, IDisposable
     }
 
     [Fact]
+    public void OptCzySingleSelectDoubleClickReturnsThatOperator()
+    {
+        AppTools.OperatorId = C;
+        FrmOptCzy foc = new FrmOptCzy();
+        Opened.Add(foc);
+        foc.canDxxz = false;
+        foc.Show();
+        foc.InitialData();
+        DataGridView grid = (DataGridView)Get(foc, "dvOperator");
+        DataGridViewRow rowB = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["operator_id"].Value == B);
+        grid.CurrentCell = rowB.Cells["operator_id"];
+        Call(foc, "dvOperator_CellMouseDoubleClick", grid, new DataGridViewCellMouseEventArgs(1, rowB.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+        Assert.Equal(DialogResult.OK, foc.DialogResult);
+        Cli.dsInfo.ReaderGroupMenRow picked = foc.GetSelected().Rows.Cast<Cli.dsInfo.ReaderGroupMenRow>().Single();
+        Assert.Equal(B + "|员B" + Tag, picked.OperatorId + "|" + picked.OperatorName);
+        Assert.Empty(Messages);
+    }
+
+    [Fact]
     public void HistoryShowsMessagesOfTheDateRange()
     {
         FrmClient a = Client(A);
