@@ -49,12 +49,12 @@ namespace GALDADEX.InfoClient
 		{
 			// Merge adds to rows already loaded rather than replacing them.
 			this.dsInfo1._operator.Merge(vOperator);
-			// In multi-select mode the ID holds a fixed text and the name is empty. In
+			// In multi-select mode the ID is empty and the name is a fixed prompt. In
 			// single-select mode the ID is empty and the name is a fixed label.
 			if (ibCanDxxz)
 			{
-				isOperatorName = "";
-				isOperatorId = "没有选择操作员";
+				isOperatorName = "没有选择操作员";
+				isOperatorId = "";
 			} 
 			else
 			{

@@ -254,6 +254,18 @@ public class InfoClientTests : IClassFixture<InfoService>, IDisposable
     }
 
     [Fact]
+    public void CzyMultiSelectStartsWithNoIdAndThePrompt()
+    {
+        using (ucCzy czy = new ucCzy())
+        {
+            czy.canDxxz = true;
+            czy.InitialData(new Cli.dsInfo()._operator);
+            Assert.Equal("", czy.GetId());
+            Assert.Equal("没有选择操作员", czy.Text);
+        }
+    }
+
+    [Fact]
     public void HistoryShowsMessagesOfTheDateRange()
     {
         FrmClient a = Client(A);
