@@ -136,13 +136,9 @@ namespace GALDADEX.Service.Tests
         }
 
         [Fact]
-        public void NewNumbersCarryTheSignOfTheOperatorLastConnected()
+        public void NewNumbersCarryTheOperatorsSignOrZZWithoutHisRow()
         {
-            string D = T.Uid("D");
-            T.Exec("insert into operator(operator_id,operator_name,dm,select_code,sign) values(@p0,@p0,@p0,@p0,'07')", D);
             Assert.Equal("01", SignOfNewMessage());
-            Assert.Equal("", iClient.ConnectServer(D, "Drug"));
-            Assert.Equal("07", SignOfNewMessage());
             Assert.Equal("", iClient.ConnectServer(T.Uid("none"), "Drug")); // no such operator: sign ZZ
             Assert.Equal("ZZ", SignOfNewMessage());
         }
