@@ -212,7 +212,6 @@ namespace GALDADEX.Service.Pub
             try
             {
                 string vsSQLColumn = "select * from syscolumns where id = object_id('" + vsTableName.Replace("'", "''") + "') ";
-                string vsErr = "";
                 DataTable vData = new DataTable();
                 //系统列视图没有主键，只读取，不生成更新命令
                 SqlDataAdapter SelectAdapter = new SqlDataAdapter(vsSQLColumn, GetConnection());

@@ -38,15 +38,13 @@ namespace GALDADEX.Service.XXJL
                         "cast('10' as varchar(12)) as FontSize,    " +
                         "cast(23456 as numeric(20,0)) as FontColor,"+
                         "cast('' as varchar(500)) as Reader     FROM InfoRecord a,operator b    where a.FsrId *= b.operator_id ";
-                if (vsWhere.Length >= 1)
-                    lsSql += GetInfoWhere(vsWhere);
-
-                if (vsWhere.IndexOf("order by") <= 0)
-                    lsSql += " order by a.InfoId ";
 
                 //定义数据接口
                 SqlDataAdapter vdaObj = new SqlDataAdapter(lsSql, vsConn);
-                AddInfoWhereParameters(vdaObj.SelectCommand, vsWhere);
+                if (vsWhere.Length >= 1)
+                    AddInfoWhere(vdaObj.SelectCommand, vsWhere);
+
+                vdaObj.SelectCommand.CommandText += " order by a.InfoId ";
                 //取出记录数据
                 dsInfo vdsInfo = new dsInfo();
 
@@ -57,10 +55,9 @@ namespace GALDADEX.Service.XXJL
 
                 //----------------------
                 lsSql = " SELECT f.FId, f.InfoId, f.FName   FROM InfoRecordFile f,InfoRecord a,operator b where f.InfoId = a.Infoid    and a.FsrId *= b.operator_id ";
-                if (vsWhere.Length >= 1)
-                    lsSql += GetInfoWhere(vsWhere);
                 SqlDataAdapter vdaObj0 = new SqlDataAdapter(lsSql, vsConn);
-                AddInfoWhereParameters(vdaObj0.SelectCommand, vsWhere);
+                if (vsWhere.Length >= 1)
+                    AddInfoWhere(vdaObj0.SelectCommand, vsWhere);
                 vdaObj0.Fill(vdsInfo.InfoRecordFile);
                 vdaObj0.Dispose();
                 //迭代取出查看者
@@ -336,41 +333,35 @@ namespace GALDADEX.Service.XXJL
 
 
         /// <summary>
-        /// 消息筛选条件，值都作为参数：查看者[;开始日期;结束日期[;对方]]，只有查看者时取其未读的消息
+        /// 加上消息筛选条件，值都作为参数：查看者[;开始日期;结束日期[;对方]]，只有查看者时取其未读的消息
         /// </summary>
-        private static String GetInfoWhere(String vsWhere)
-        {
-            String[] laWhere = vsWhere.Split(';');
-            if (laWhere.Length < 3)
-                return " and a.InfoId in (select InfoId from InfoReader where CkrId = @CkrId and IsRead = 'N') ";
-            String lsWhere = " and a.InfoId in (select InfoId from InfoReader where CkrId = @CkrId) and a.FsDate >= @Start and a.FsDate < @End ";
-            if (laWhere.Length >= 4 && laWhere[3] != "")
-                lsWhere += " and (a.FsrId = @Other or (a.FsrId = @CkrId and a.InfoId in (select InfoId from InfoReader where CkrId = @Other))) ";
-            return lsWhere;
-        }
-
-        private static void AddInfoWhereParameters(SqlCommand vCmd, String vsWhere)
+        private static void AddInfoWhere(SqlCommand vCmd, String vsWhere)
         {
             String[] laWhere = vsWhere.Split(';');
             vCmd.Parameters.AddWithValue("@CkrId", laWhere[0]);
             if (laWhere.Length < 3)
+            {
+                vCmd.CommandText += " and a.InfoId in (select InfoId from InfoReader where CkrId = @CkrId and IsRead = 'N') ";
                 return;
+            }
+            vCmd.CommandText += " and a.InfoId in (select InfoId from InfoReader where CkrId = @CkrId) and a.FsDate >= @Start and a.FsDate < @End ";
             vCmd.Parameters.AddWithValue("@Start", DateTime.Parse(laWhere[1]));
             vCmd.Parameters.AddWithValue("@End", DateTime.Parse(laWhere[2]));
-            if (laWhere.Length >= 4)
-                vCmd.Parameters.AddWithValue("@Other", laWhere[3]);
+            if (laWhere.Length < 4 || laWhere[3] == "")
+                return;
+            vCmd.CommandText += " and (a.FsrId = @Other or (a.FsrId = @CkrId and a.InfoId in (select InfoId from InfoReader where CkrId = @Other))) ";
+            vCmd.Parameters.AddWithValue("@Other", laWhere[3]);
         }
 
         //取指定条件的消息数，条件同GetInfoRecord
         public int GetNewInfoCount(String vsWhere)
         {
-            String lsSql = "SELECT count(InfoId) FROM InfoRecord a";
-            if (vsWhere.Length >= 1)
-                lsSql += " Where 1 = 1 " + GetInfoWhere(vsWhere);
+            String lsSql = "SELECT count(InfoId) FROM InfoRecord a Where 1 = 1 ";
 
             //定义数据接口
             SqlDataAdapter vdaObj = new SqlDataAdapter(lsSql, GetConnectString());
-            AddInfoWhereParameters(vdaObj.SelectCommand, vsWhere);
+            if (vsWhere.Length >= 1)
+                AddInfoWhere(vdaObj.SelectCommand, vsWhere);
             //取出记录数据
             System.Data.DataTable dtOjb = new System.Data.DataTable();
             vdaObj.Fill(dtOjb);
