@@ -43,7 +43,7 @@ namespace GALDADEX.Service
         /// <summary>
         /// 创建并启动服务
         /// </summary>
-        /// <param name="vs_Type">服务说明</param>
+        /// <param name="vs_Name">服务说明</param>
         /// <param name="vs_PortNum">端口号</param>
         /// <param name="vs_EndPoint">终节点</param>
         /// <param name="vs_Address">服务地址</param>
@@ -51,7 +51,7 @@ namespace GALDADEX.Service
         /// <param name="vt_Interface">服务契约类型</param>
         /// <param name="vs_Url">返回服务的完整地址</param>
         /// <returns>服务对象，失败时返回null</returns>
-        public ServiceHost GetService(string vs_Type, string vs_PortNum, string vs_EndPoint, string vs_Address, Type vt_Class, Type vt_Interface, ref string vs_Url)
+        public ServiceHost GetService(string vs_Name, string vs_PortNum, string vs_EndPoint, string vs_Address, Type vt_Class, Type vt_Interface, ref string vs_Url)
         {
             ServiceHost lsHost;
             string lsStep = "";
@@ -59,8 +59,8 @@ namespace GALDADEX.Service
 
             try
             {
-                AppTools.ShowTips("正在启动" + vs_Type + "...");
-                AppTools.WriteLog("正在启动" + vs_Type + "...");
+                AppTools.ShowTips("正在启动" + vs_Name + "...");
+                AppTools.WriteLog("正在启动" + vs_Name + "...");
 
                 lsStep = "获取连接参数";
 
@@ -114,8 +114,8 @@ namespace GALDADEX.Service
                 if (lsHost.State != CommunicationState.Opened) lsHost.Open();
                 System.Transactions.Transaction.Current = null; // Mono's Open leaves an ambient transaction on this thread, which SqlClient would enlist in
 
-                AppTools.WriteLog(vs_Type + "已启动!");
-                AppTools.ShowTips(vs_Type + "已启动!");
+                AppTools.WriteLog(vs_Name + "已启动!");
+                AppTools.ShowTips(vs_Name + "已启动!");
 
                 return lsHost;
             }

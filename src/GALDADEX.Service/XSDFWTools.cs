@@ -58,9 +58,9 @@ namespace GALDADEX.Service
         /// <summary>
         /// 定时处理
         /// </summary>
-        public void IimerTick()
+        public void TimerTick()
         {
-            iSJCXFW.IimerTick();
+            iSJCXFW.TimerTick();
         }
     }
 }

@@ -16,8 +16,6 @@ namespace GALDADEX.Service
 
         private void frmGALDADEXService_Load(object sender, EventArgs e)
         {
-            string sTemp1 = string.Empty;
-
             notifyIcon1.Text = this.Text;
             AppTools.InitialAppData();
             bgwService.RunWorkerAsync();
@@ -87,7 +85,7 @@ namespace GALDADEX.Service
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            iFWTools.IimerTick();
+            iFWTools.TimerTick();
         }
     }
 

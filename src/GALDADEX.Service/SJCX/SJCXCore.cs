@@ -25,41 +25,41 @@ namespace GALDADEX.Service.SJCX
         public string DataQuery(string ls_QueryStr, string vs_SendCode, ref string vs_Result)
         {
             string sTemp = string.Empty;
-            string sTemp1 = string.Empty;
+            string ls_mb_gs = string.Empty;
             string ls_tele_num = string.Empty;
-            string ls_SQL = string.Empty;
+            string ls_mb_id = string.Empty;
             string ls_Query_Sql = string.Empty;
 
-            string ls_mb_code = string.Empty;        
-            int li_t = 0, li_t1 = 0; ;
+            string ls_arg = string.Empty;        
+            int li_t = 0, li_t1 = 0;
 
             vs_Result = string.Empty;
-            ls_mb_code = ls_QueryStr + ",";
-            li_t = ls_mb_code.IndexOf("代码:");
+            ls_arg = ls_QueryStr + ",";
+            li_t = ls_arg.IndexOf("代码:");
             if (li_t < 0)
             {
                 return "查询短信未包含代码信息!";
             }
-            li_t1 = ls_mb_code.IndexOf(",", li_t);
+            li_t1 = ls_arg.IndexOf(",", li_t);
             if (li_t1 < 0)
             {
                 return "查询短信代码信息不是依逗号结束!";
             }
-            is_Mb_Code = ls_mb_code.Substring(li_t + 3, li_t1 - li_t - 3);
-            ls_mb_code = ls_mb_code.Substring(li_t1 + 1);
+            is_Mb_Code = ls_arg.Substring(li_t + 3, li_t1 - li_t - 3);
+            ls_arg = ls_arg.Substring(li_t1 + 1);
 
-            sTemp = GetQueryMB(is_Mb_Code, ref ls_SQL, ref sTemp1, ref ls_Query_Sql);
+            sTemp = GetQueryMB(is_Mb_Code, ref ls_mb_id, ref ls_mb_gs, ref ls_Query_Sql);
             if (!string.IsNullOrEmpty(sTemp))
                 return sTemp;
 
-            is_Mb_id = ls_SQL;
-            is_Mb_gs = sTemp1;
+            is_Mb_id = ls_mb_id;
+            is_Mb_gs = ls_mb_gs;
             if (string.IsNullOrEmpty(ls_Query_Sql))
                 return string.Empty;
 
-            ls_tele_num = GetSendNumbers(ls_mb_code);
+            ls_tele_num = GetSendNumbers(ls_arg);
             is_Receive_Code = ls_tele_num;
-            sTemp = GetData(ls_mb_code, sTemp1, ls_Query_Sql, ref vs_Result);
+            sTemp = GetData(ls_arg, ls_mb_gs, ls_Query_Sql, ref vs_Result);
             if (!string.IsNullOrEmpty(sTemp))
                 return sTemp;
 
@@ -142,12 +142,11 @@ namespace GALDADEX.Service.SJCX
             {
                 int li_SendCount = 0;
                 string sInsSd = string.Empty;
-                string sTemp = string.Empty;
                 string ls_SmsId = string.Empty;
                 string ls_SdId = string.Empty;
 
-                string[] arrMSg = vs_arg.Split(',');
-                if (arrMSg.Length < 1)
+                string[] arrCodes = vs_arg.Split(',');
+                if (arrCodes.Length < 1)
                     return string.Empty;
 
                 DbObj iselfDb = new DbObj();
@@ -158,7 +157,7 @@ namespace GALDADEX.Service.SJCX
 
 
 
-                foreach (string sCode in arrMSg)
+                foreach (string sCode in arrCodes)
                 {
                     if (string.IsNullOrEmpty(sCode))
                         continue;
@@ -182,7 +181,6 @@ namespace GALDADEX.Service.SJCX
 
         private string GetData(string vs_arg, string vs_mb_gs, string ls_Query_sql, ref string vs_result)
         {
-            string sTemp = string.Empty;
             string ls_result = string.Empty;
 
             vs_arg = GetArgument(vs_arg);

@@ -77,7 +77,7 @@ namespace GALDADEX.Service.SJCX
             if (!HasSms)
                 return string.Empty;
 
-            String lsMsg = "", lss = "";
+            String lsMsg = "", lsServer = "";
             lsMsg = "手机查询服务:\n";
             if (iServerHost == null)
             {
@@ -87,15 +87,15 @@ namespace GALDADEX.Service.SJCX
             lsMsg = "手机查询服务：";
             lsMsg += "\n查询服务地址：\t" + isUri;
             lsMsg += "\n查询服务状态：\t" + iServerHost.State.ToString();
-            AppTools.sjcxSet.GetServer(ref lss);
-            lsMsg += "\n数据库服务：\t" + lss;
+            AppTools.sjcxSet.GetServer(ref lsServer);
+            lsMsg += "\n数据库服务：\t" + lsServer;
             lsMsg += "\n数据库名称：\t" + AppTools.sjcxSet.GetDbName();
             return lsMsg;
         }
 
 
         #region Tick三秒钟
-        public void IimerTick()
+        public void TimerTick()
         {
             if (!HasSms)
                 return;

@@ -36,7 +36,7 @@ namespace GALDADEX.Service.SJCX
         /// <returns></returns>
         public string ClientDataQuery(string ls_QueryStr , ref string vs_Result)
         {
-            string vsMag = string.Empty;
+            string vsMsg = string.Empty;
 
             string lsMsg = string.Empty;
 
@@ -44,15 +44,15 @@ namespace GALDADEX.Service.SJCX
             SJCXCore qCore = new SJCXCore();
 
             //查询
-            vsMag = qCore.DataQuery(ls_QueryStr, "", ref vs_Result);
+            vsMsg = qCore.DataQuery(ls_QueryStr, "", ref vs_Result);
 
             //记录查询记录
             lsMsg = qCore.AddSCJL("", "", ls_QueryStr, vs_Result);
 
             if (!string.IsNullOrEmpty(lsMsg))
-                vsMag += "\n" + lsMsg;
+                vsMsg += "\n" + lsMsg;
 
-            return vsMag;
+            return vsMsg;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace GALDADEX.Service.SJCX
                 String lsSrid = string.Empty;
                 String lsPhone = string.Empty;
                 String lsCont = string.Empty;
-                String lsSendReply = string.Empty;
+                String lsReceiveCode = string.Empty;
                 String lsReply = string.Empty;
                 String lsJLid = string.Empty;
                 String lsjlContent = string.Empty;
@@ -43,14 +43,14 @@ namespace GALDADEX.Service.SJCX
                 DataSet ds = dbTool.GetDataBySQL(vsSql);
 
                 //逐条处理收到的短信
-                for (int hqzi = 0; hqzi < ds.Tables[0].Rows.Count; hqzi++)
+                for (int li_i = 0; li_i < ds.Tables[0].Rows.Count; li_i++)
                 {
                     //赋值
-                    lsSrid = ds.Tables[0].Rows[hqzi][0].ToString();
-                    lsPhone = ds.Tables[0].Rows[hqzi][1].ToString();
-                    lsSendReply = ds.Tables[0].Rows[hqzi][2].ToString();
-                    lsCont = ds.Tables[0].Rows[hqzi][3].ToString();
-                    lsReceiveDate = ds.Tables[0].Rows[hqzi][4].ToString();//接收日期
+                    lsSrid = ds.Tables[0].Rows[li_i][0].ToString();
+                    lsPhone = ds.Tables[0].Rows[li_i][1].ToString();
+                    lsReceiveCode = ds.Tables[0].Rows[li_i][2].ToString();
+                    lsCont = ds.Tables[0].Rows[li_i][3].ToString();
+                    lsReceiveDate = ds.Tables[0].Rows[li_i][4].ToString();//接收日期
 
                     if (!lsCont.Contains(lsPhone))
                     {
@@ -80,7 +80,7 @@ namespace GALDADEX.Service.SJCX
                         //插入到表格
                         vsSql = " insert into sms_cxjl(jlid,cx_code,mb_id,call_num,rec_num,sms_content,reply,reply_date,rec_date) " +
                                 " values('" + SqlText(lsJLid) + "','" + SqlText(qCore.is_Mb_Code) + "','" + SqlText(qCore.is_Mb_id) + "','" + SqlText(lsPhone) + "','" + SqlText(qCore.is_Receive_Code) + "','"
-                                                    + SqlText(ds.Tables[0].Rows[hqzi][3].ToString()) + "','" + SqlText(lsReply) + "',getdate(),'" + SqlText(lsReceiveDate) + "') ";
+                                                    + SqlText(ds.Tables[0].Rows[li_i][3].ToString()) + "','" + SqlText(lsReply) + "',getdate(),'" + SqlText(lsReceiveDate) + "') ";
                         dbTool.ExecuteSQL(vsSql);
                     }
                 }

@@ -10,10 +10,8 @@ namespace GALDADEX.Service.XXJL
     [System.ServiceModel.ServiceBehaviorAttribute(IncludeExceptionDetailInFaults = false)]
     public class InfoServer : IInfoServer
     {
-        private static String operatorId = "";
         public String ConnectServer(String vsOperatorId, String vsDbName)
         {
-            operatorId = vsOperatorId;
             DbTools.SetInfo(vsOperatorId, vsDbName);
             return "";
         }
@@ -100,14 +98,13 @@ namespace GALDADEX.Service.XXJL
         /// <returns></returns>
         public String SaveInfo(dsInfo vdsInfo)
         {
-            String vsConn = GetConnectString();
             //开始连接
             //-----------------------------------------
             SqlConnection iConn = new SqlConnection(GetConnectString());
             iConn.Open();
             SqlTransaction myTrans = iConn.BeginTransaction();
             //----------------------------------------------------
-            String lsMag = "";
+            String lsMsg = "";
             try
             {
                 foreach (dsInfo.InfoRecordRow drInfo in vdsInfo.InfoRecord.Rows)
@@ -117,9 +114,9 @@ namespace GALDADEX.Service.XXJL
                     {
                         String vsBillId = "";
                         //取新号
-                        lsMag = InsNo("InfoId", ref vsBillId);
-                        if (lsMag != "")
-                            return lsMag;
+                        lsMsg = InsNo("InfoId", ref vsBillId);
+                        if (lsMsg != "")
+                            return lsMsg;
 
                         drInfo.InfoId = vsBillId;
 
@@ -142,9 +139,9 @@ namespace GALDADEX.Service.XXJL
                                 continue;
                             String vsFile = "";
                             //取新号
-                            lsMag = InsNo("InfoFileId", ref vsFile);
-                            if (lsMag != "")
-                                return lsMag;
+                            lsMsg = InsNo("InfoFileId", ref vsFile);
+                            if (lsMsg != "")
+                                return lsMsg;
                             drFile.FId = vsFile;
                             drFile.InfoId = drInfo.InfoId;
 
@@ -194,14 +191,14 @@ namespace GALDADEX.Service.XXJL
                 vadaFile.Dispose();
                 vadaFileBlob.Dispose();
                 //----------------------------------------------------
-                lsMag = "ReaderGroup：";
+                lsMsg = "ReaderGroup：";
                 Service.XXJL.dsInfoTableAdapters.ReaderGroupMenSaveTableAdapter vadaReaderGroupMen = new Service.XXJL.dsInfoTableAdapters.ReaderGroupMenSaveTableAdapter();
                 vadaReaderGroupMen.Connection = iConn;
                 vadaReaderGroupMen.Transaction = myTrans;
                 //生成组群任务
                 foreach (dsInfo.ReaderGroupRow drGroup in vdsInfo.ReaderGroup.Rows)
                 {
-                    lsMag += drGroup.RowState .ToString () + "；";
+                    lsMsg += drGroup.RowState .ToString () + "；";
                     //已经删除则跳过
                     if (drGroup.RowState == System.Data.DataRowState.Deleted)
                         continue;
@@ -209,9 +206,9 @@ namespace GALDADEX.Service.XXJL
                     //是否需要生产编号
                     if (drGroup.RowState == System.Data.DataRowState.Added)
                     {
-                        lsMag = InsNo("GroupId", ref vsGroupId);
-                        if (lsMag != "")
-                            return lsMag;
+                        lsMsg = InsNo("GroupId", ref vsGroupId);
+                        if (lsMsg != "")
+                            return lsMsg;
 
                         drGroup.GroupId = vsGroupId;
                         //迭代把成员设置为相同
@@ -230,14 +227,14 @@ namespace GALDADEX.Service.XXJL
                     }
                     vdsInfo.ReaderGroupMenSave.Merge(vadaReaderGroupMen.GetData(vsGroupId));
                 }
-                lsMag += "Member：";
+                lsMsg += "Member：";
                 vdsInfo.ReaderGroupMenSave.Merge(vdsInfo.ReaderGroupMen);
                 foreach (dsInfo.ReaderGroupMenSaveRow drMenSave in vdsInfo.ReaderGroupMenSave.Rows)
                 {
                     //标记为“删除”的，不需要保存，删除；标记为“新增”的，需要保存记录为新增；标记为“修改”的，需要删除再插入
                     if (drMenSave.OperatorId == "删除")
                         drMenSave.Delete();
-                    lsMag += drMenSave.RowState.ToString () + "；";
+                    lsMsg += drMenSave.RowState.ToString () + "；";
                 }
 
                 GALDADEX.Service.XXJL.dsInfoTableAdapters.ReaderGroupTableAdapter vadaReaderGroup = new Service.XXJL.dsInfoTableAdapters.ReaderGroupTableAdapter();
@@ -257,7 +254,7 @@ namespace GALDADEX.Service.XXJL
             catch (Exception ex)
             {
                 myTrans.Rollback();
-                return "保存数据失败！"+lsMag + ex.Message;
+                return "保存数据失败！"+lsMsg + ex.Message;
             }
             finally
             {
@@ -363,15 +360,15 @@ namespace GALDADEX.Service.XXJL
             if (vsWhere.Length >= 1)
                 AddInfoWhere(vdaObj.SelectCommand, vsWhere);
             //取出记录数据
-            System.Data.DataTable dtOjb = new System.Data.DataTable();
-            vdaObj.Fill(dtOjb);
+            System.Data.DataTable dtObj = new System.Data.DataTable();
+            vdaObj.Fill(dtObj);
             vdaObj.Dispose();
 
-            int lngC = int.Parse(dtOjb.Rows[0][0].ToString());
+            int liCount = int.Parse(dtObj.Rows[0][0].ToString());
 
-            dtOjb.Dispose();
+            dtObj.Dispose();
 
-            return lngC;
+            return liCount;
         }
 
         /// <summary>

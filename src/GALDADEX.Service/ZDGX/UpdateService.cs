@@ -12,14 +12,9 @@ namespace GALDADEX.Service.ZDGX
     public class UpdateService : IUpdateService
     {
         /// <summary>
-        /// 文件名数组
-        /// </summary>
-        private string[] is_FileList = new string[200]; 
-
-        /// <summary>
         /// 上传文件的名称
         /// </summary>
-        private static string is_UpLoadFileNane = string.Empty;        
+        private static string is_UpLoadFileName = string.Empty;        
                       
         /// <summary>
         /// 自动更新文件，存储的路径
@@ -73,7 +68,7 @@ namespace GALDADEX.Service.ZDGX
                 // 这个文件是比较特殊的文件，专门用来给节点机程序了解当前节点机中需要下载的文件的名称
                 string lsFileName = string.Empty;
 
-                if (ls_FileName == "UpdateList.dat")
+                if (ls_FileName == UpdateList.is_ListFile)
                     lsFileName = ls_FileName;
                 else
                     lsFileName = GetFilePath(this.is_UpdatePath, ls_FileName);
@@ -132,10 +127,10 @@ namespace GALDADEX.Service.ZDGX
 
                 FileStream lsFileStream = new FileStream(lsSourceFile, FileMode.Open, FileAccess.Read);
 
-                byte[] lsLengthByteArgth; // 字节数组         
+                byte[] bySource; // 字节数组         
 
-                lsLengthByteArgth = new Byte[lsFileStream.Length];
-                lsFileStream.Read(lsLengthByteArgth, 0, lsLengthByteArgth.Length);
+                bySource = new Byte[lsFileStream.Length];
+                lsFileStream.Read(bySource, 0, bySource.Length);
                 lsFileStream.Close();
 
                 // 目标文件
@@ -143,7 +138,7 @@ namespace GALDADEX.Service.ZDGX
 
                 // 压缩开始
                 GZipStream lsGzipStream = new GZipStream(lsZipFileStream, CompressionMode.Compress, true);
-                lsGzipStream.Write(lsLengthByteArgth, 0, lsLengthByteArgth.Length);
+                lsGzipStream.Write(bySource, 0, bySource.Length);
                 lsGzipStream.Close();
 
                 File.Delete(lsTmpCompressFile);
@@ -176,7 +171,7 @@ namespace GALDADEX.Service.ZDGX
         /// <param name="UploadFileName">文件名称，含扩展名</param>
         public void SetUploadFileName(string UploadFileName)  
         { 
-            is_UpLoadFileNane = UploadFileName;
+            is_UpLoadFileName = UploadFileName;
         }
         
         /// <summary>
@@ -191,11 +186,11 @@ namespace GALDADEX.Service.ZDGX
                 string lsResult = string.Empty;
 
                 // ".\\" + this.is_UpdatePath，保存文件的路径
-                string lsSavePath = GetFilePath(this.is_UpdatePath, is_UpLoadFileNane);
+                string lsSavePath = GetFilePath(this.is_UpdatePath, is_UpLoadFileName);
 
                 lsResult = FileClass.SaveStreamToFile(UploadFileStream, lsSavePath);
 
-                FileClass.CompressFile(lsSavePath, is_UpLoadFileNane);
+                FileClass.CompressFile(lsSavePath, is_UpLoadFileName);
 
                 return lsResult;
             }
@@ -366,12 +361,10 @@ namespace GALDADEX.Service.ZDGX
         {
             byte[] buffer = new byte[4096];
             int li_Count = 0;
-            int li_Totle = 0;
 
             while ((li_Count = instream.Read(buffer, 0, 4096)) > 0)
             {                
                 outstream.Write(buffer, 0, li_Count);
-                li_Totle = li_Totle + li_Count;
             }
         }
         
@@ -379,7 +372,7 @@ namespace GALDADEX.Service.ZDGX
         /// 先压缩服务端需要更新的文件，防止多次压缩消耗系统资源
         /// </summary>
         /// <param name="vs_FilePath">需要压缩的文件，服务端路径</param>
-        /// <param name="vs_FileName">需要压缩的文件，手否端提交的路径</param>
+        /// <param name="vs_FileName">需要压缩的文件，客户端提交的路径</param>
         /// <returns>返回true 或 false</returns>
         public static bool CompressFile(string vs_FilePath, string vs_FileName)
         {
@@ -394,20 +387,19 @@ namespace GALDADEX.Service.ZDGX
                 // 源文件
                 FileStream lsFileStream = new FileStream(vs_FilePath, FileMode.Open, FileAccess.Read);
 
-                byte[] lsLenghtByteArgth = new byte[lsFileStream.Length];
+                byte[] bySource = new byte[lsFileStream.Length];
 
-                lsFileStream.Read(lsLenghtByteArgth, 0, lsLenghtByteArgth.Length);
+                lsFileStream.Read(bySource, 0, bySource.Length);
                 lsFileStream.Close();
-                lsFileStream.Dispose();
 
                 // 目标文件
                 MemoryStream lsZipFileStream = new MemoryStream();
 
                 GZipStream lsGzipStream = new GZipStream(lsZipFileStream, CompressionMode.Compress, true);
-                lsGzipStream.Write(lsLenghtByteArgth, 0, lsLenghtByteArgth.Length);
+                lsGzipStream.Write(bySource, 0, bySource.Length);
                 lsGzipStream.Close();
 
-                lsLogStr = lsLogStr + " " + lsLenghtByteArgth.Length.ToString() + ":" + lsZipFileStream.Length.ToString();
+                lsLogStr = lsLogStr + " " + bySource.Length.ToString() + ":" + lsZipFileStream.Length.ToString();
 
                 ///////////////////////////////////////////////////////////////////////
                 // =====================以下为分段代码部分=========================//
@@ -420,7 +412,7 @@ namespace GALDADEX.Service.ZDGX
 
                 int li_i = 0; // 当前处理的块数
                 int li_Size = 200 * 1024; // 约200k一个块
-                int li_Lenght = 0; // 当前文件块长度             
+                int li_Length = 0; // 当前文件块长度             
 
                 // 获得总块数
                 int li_Totle = 0;
@@ -433,15 +425,15 @@ namespace GALDADEX.Service.ZDGX
                 
                 while (true)
                 {
-                    li_Lenght = (int)Math.Min(li_Size, lsZipFileStream.Length - li_i * li_Size);
+                    li_Length = (int)Math.Min(li_Size, lsZipFileStream.Length - li_i * li_Size);
 
-                    if (!(li_Lenght > 0)) break;
+                    if (!(li_Length > 0)) break;
 
                     // 读取内存流
-                    byte[] byData = new byte[li_Lenght];
+                    byte[] byData = new byte[li_Length];
 
-                    int ByteOFF = lsZipFileStream.Read(byData, 0, li_Lenght);
-                    if (ByteOFF == 0) break; // 如果当前块的长度为零，说明已经获取完毕，跳出循环
+                    int li_Read = lsZipFileStream.Read(byData, 0, li_Length);
+                    if (li_Read == 0) break; // 如果当前块的长度为零，说明已经获取完毕，跳出循环
 
                     li_i++;
 
@@ -454,7 +446,7 @@ namespace GALDADEX.Service.ZDGX
 
                     FileStream lsResult = new FileStream(lsTmpCompressFile, FileMode.Create);
                                        
-                    lsResult.Write(byData, 0, li_Lenght);
+                    lsResult.Write(byData, 0, li_Length);
                     lsResult.Close();
                 }
                 
@@ -529,7 +521,7 @@ namespace GALDADEX.Service.ZDGX
                         }
                     }
 
-                    if (lbLocate) continue; else return false;
+                    if (!lbLocate) return false;
                 }
 
                 return true;

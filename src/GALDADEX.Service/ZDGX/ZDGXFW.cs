@@ -46,13 +46,13 @@ namespace GALDADEX.Service.ZDGX {
         /// <returns></returns>
         public string GetServiceInfo() {
             string st = "";
-            string hsong = "";
-            hsong = "自动更新服务:\n";
+            string lsMsg = "";
+            lsMsg = "自动更新服务:\n";
             // Before the first StartService there is no host, so only this short notice is
             // returned.
             if (iselfHost == null) {
-                hsong += "没有实例化服务对象！";
-                return hsong;
+                lsMsg += "没有实例化服务对象！";
+                return lsMsg;
             }
             else {
                 st = "自动更新服务：";

@@ -1,4 +1,4 @@
--- 数据库结构：服务程序(002、003)和消息交流(XXJL)读写的表
+-- 数据库结构：服务程序(GALDADEX.Service、GALDADEX.Service.Pub)和消息交流(XXJL)读写的表
 -- 在 SQL Server 上直接执行；SQL Server 替身(stubs/SqlServer)启动时也执行它
 
 -- 系统设置：id = '包含短信模块' 的 state 为 Y 时启动手机查询服务
