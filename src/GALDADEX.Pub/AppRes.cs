@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Forms;
 
 namespace GALDADEX.Pub
 {
@@ -64,17 +63,6 @@ namespace GALDADEX.Pub
         public virtual bool FuncEntry(string vsFuncName)
         {
             return false;
-        }
-    }
-
-    /// <summary>
-    /// 系统菜单项
-    /// </summary>
-    public class GALDADEXToolStripMenuItem : ToolStripMenuItem
-    {
-        public GALDADEXToolStripMenuItem(string vsText)
-            : base(vsText)
-        {
         }
     }
 }

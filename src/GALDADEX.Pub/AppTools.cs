@@ -68,10 +68,10 @@ namespace GALDADEX.Pub
         /// </summary>
         public static string SoftName
         {
-            get { return sofewint_name; }
-            set { sofewint_name = value; }
+            get { return soft_name; }
+            set { soft_name = value; }
         }
-        private static string sofewint_name;
+        private static string soft_name;
 
         /// <summary>
         /// 打印报表的脚标
@@ -343,8 +343,8 @@ namespace GALDADEX.Pub
         /// 按照类型将字符串数据导出到指定文件中
         /// </summary>
         /// <param name="table">数据</param>
-        /// <param name="vsFilePah">文件路径</param>
-        public static void ExportDataTable(DataTable table, string vsFilePah)
+        /// <param name="vsFilePath">文件路径</param>
+        public static void ExportDataTable(DataTable table, string vsFilePath)
         {
             // Writes one line per row and cells separated by tabs. No header line is written. Each
             // cell is written as the object's text, so DBNull becomes an empty field.
@@ -361,7 +361,7 @@ namespace GALDADEX.Pub
                 result.AppendLine(line.ToString());
             }
             // The file is overwritten if it already exists.
-            File.WriteAllText(vsFilePah, result.ToString());
+            File.WriteAllText(vsFilePath, result.ToString());
         }
 
         /// <summary>
@@ -667,16 +667,16 @@ namespace GALDADEX.Pub
         /// 取小数点左右的数字的数字位置的表示串
         /// </summary>
         /// <param name="n">位置尺度</param>
-        /// <param name="pitPos">小数点位置</param>
+        /// <param name="dotPos">小数点位置</param>
         /// <returns></returns>
-        public static string GetNumPosName(int n, int pitPos)
+        public static string GetNumPosName(int n, int dotPos)
         {
             string NumPos = "元拾佰仟万拾佰仟亿拾佰仟万";
-            if (n > pitPos) return "角分".Substring(n - pitPos - 1, 1);
+            if (n > dotPos) return "角分".Substring(n - dotPos - 1, 1);
             else
             {
-                if (NumPos.Substring(pitPos - n - 1, 1) == "元") return "";
-                else return NumPos.Substring(pitPos - n - 1, 1);
+                if (NumPos.Substring(dotPos - n - 1, 1) == "元") return "";
+                else return NumPos.Substring(dotPos - n - 1, 1);
             }
         }
 
@@ -698,7 +698,7 @@ namespace GALDADEX.Pub
             get { return iTableSoftEdition; }
             set { iTableSoftEdition = value; }
         }
-        private static DataSetPub.SoftEditionDataTable iTableSoftEdition = new GALDADEX.Pub.DataSetPub.SoftEditionDataTable();
+        private static DataSetPub.SoftEditionDataTable iTableSoftEdition = new DataSetPub.SoftEditionDataTable();
 
         /// <summary>
         /// The ref dates are left unchanged when the dialog is cancelled. The dialog is disposed in
@@ -718,7 +718,7 @@ namespace GALDADEX.Pub
         }
 
         /// <summary>
-        /// 鼠标移入/鼠标按下对应的声音路径
+        /// 应用系统的数据交互对象
         /// </summary>
         public static AppDataProvider appData = new AppDataProvider( );
 
@@ -952,10 +952,10 @@ namespace GALDADEX.Pub
         /// <returns>功能ID ,如果不存在 ,则返回空串</returns>
         public static string GetMenuFuncId(string vsMenuTag)
         {
-            string NumPos = "[FuncId=";
-            int pos = vsMenuTag.IndexOf(NumPos);
+            string lsMark = "[FuncId=";
+            int pos = vsMenuTag.IndexOf(lsMark);
             if (pos < 0) return "";
-            string ls = vsMenuTag.Substring(pos + NumPos.Length);
+            string ls = vsMenuTag.Substring(pos + lsMark.Length);
             pos = ls.IndexOf("]");
             ls = ls.Substring(0, pos);
             return ls;
@@ -1051,27 +1051,27 @@ namespace GALDADEX.Pub
         /// <param name="mainMenu">菜单条</param>
         public static void AdjustMent(MenuStrip mainMenu)
         {
-            List<AdjustMenuItem> lAdjustMenuItem = new List<AdjustMenuItem>();
+            List<AdjustMenuItem> lAdjustMenuItems = new List<AdjustMenuItem>();
             foreach (AppRes lAppRes in appRes)
             {
-                lAdjustMenuItem.AddRange(lAppRes.GetAdjustMentItems());
+                lAdjustMenuItems.AddRange(lAppRes.GetAdjustMentItems());
             }
             //获取目标菜单项
-            foreach (AdjustMenuItem lAdjustMenuItem1 in lAdjustMenuItem)
+            foreach (AdjustMenuItem lAdjustMenuItem in lAdjustMenuItems)
             {
-                if (string.IsNullOrEmpty(lAdjustMenuItem1.Position)) continue;
+                if (string.IsNullOrEmpty(lAdjustMenuItem.Position)) continue;
 
                 string strPath;
                 string strRes;
-                if (!(lAdjustMenuItem1.Position.IndexOf('.') > 0))
+                if (!(lAdjustMenuItem.Position.IndexOf('.') > 0))
                 {
-                    strPath = lAdjustMenuItem1.Position;
+                    strPath = lAdjustMenuItem.Position;
                     strRes = "";
                 }
                 else
                 {
-                    strPath = lAdjustMenuItem1.Position.Substring(0, lAdjustMenuItem1.Position.IndexOf('.'));
-                    strRes = lAdjustMenuItem1.Position.Substring(lAdjustMenuItem1.Position.IndexOf('.') + 1);
+                    strPath = lAdjustMenuItem.Position.Substring(0, lAdjustMenuItem.Position.IndexOf('.'));
+                    strRes = lAdjustMenuItem.Position.Substring(lAdjustMenuItem.Position.IndexOf('.') + 1);
                 }
                 foreach (ToolStripMenuItem m in mainMenu.Items)
                 {
@@ -1082,14 +1082,14 @@ namespace GALDADEX.Pub
                         {
                             continue;
                         }
-                        if (!string.IsNullOrEmpty(lAdjustMenuItem1.Text))   //文字调整
-                            lMenuItem.Text = lAdjustMenuItem1.Text;
+                        if (!string.IsNullOrEmpty(lAdjustMenuItem.Text))   //文字调整
+                            lMenuItem.Text = lAdjustMenuItem.Text;
 
                         // The tooltip holds the function name. Menu items created by GetMenuItem
                         // pass it to FunctionEntry when clicked.
-                        lMenuItem.ToolTipText = lAdjustMenuItem1.FuncName;
+                        lMenuItem.ToolTipText = lAdjustMenuItem.FuncName;
 
-                        lMenuItem.Visible = !lAdjustMenuItem1.Hide;
+                        lMenuItem.Visible = !lAdjustMenuItem.Hide;
                     }
                 }
             }

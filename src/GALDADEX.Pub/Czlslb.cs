@@ -34,25 +34,25 @@ namespace GALDADEX.Pub {
 
 		public void RetrieveData() {
 			try {
-				string[] lst = AppTools.appData.GetFuncHistoryList();
-				string str = string.Empty;
+				string[] lsFuncNames = AppTools.appData.GetFuncHistoryList();
+				string lsFuncName = string.Empty;
 
 				// Disposes and clears old links before rebuilding, so repeated calls don't duplicate
 				// entries; a failed load leaves the panel empty.
 				for (int i = this.Controls.Count - 1; i >= 0; i--) this.Controls[i].Dispose();
 				this.Controls.Clear();
-				for (int i = 0; i < lst.Length; i++) {
-					str = lst[i];
+				for (int i = 0; i < lsFuncNames.Length; i++) {
+					lsFuncName = lsFuncNames[i];
 					// Null or empty history entries get no link.
-					if (string.IsNullOrEmpty(str)) continue;
+					if (string.IsNullOrEmpty(lsFuncName)) continue;
 
 					GALDADEXButtonLink btLink = new GALDADEXButtonLink();
 					btLink.BackColor = Color.Transparent;
 					// Pads short names so narrow links get a wider click target: pad is 32 minus
 					// twice the name length, floored at 0. A 5-char name gets 22 spaces; 16 or
 					// more chars get none.
-					btLink.Text = ">> " + str + "".PadRight(Math.Max(0, 32 - str.Length * 2), ' ');
-					btLink.Tag = str;
+					btLink.Text = ">> " + lsFuncName + "".PadRight(Math.Max(0, 32 - lsFuncName.Length * 2), ' ');
+					btLink.Tag = lsFuncName;
 					btLink.ForeColor = Color.Blue;
 					btLink.Click += new EventHandler(this.GALDADEXBtLink_Click);
 					btLink.MouseLeave += new EventHandler(this.GALDADEXBtLink_MouseLeave);

@@ -46,7 +46,7 @@ namespace GALDADEX.Pub
         /// <summary>
         /// 增加
         /// </summary>
-        public bool AddDate(string vsId, string vsParentId, string vsParentText, int viLen)
+        public bool AddData(string vsId, string vsParentId, string vsParentText, int viLen)
         {
             this.Text = "增加" + GetKindName() + "〖" + vsParentText + "〗";
             return iYcdx.AddData(vsId, vsParentId, vsParentText, viLen, isCopyId);
@@ -55,7 +55,7 @@ namespace GALDADEX.Pub
         /// <summary>
         /// 修改
         /// </summary>
-        public bool ModiDate(string vsId, string vsParentId, string vsParentText)
+        public bool ModiData(string vsId, string vsParentId, string vsParentText)
         {
             this.Text = "修改" + GetKindName() + "〖" + vsParentText + "〗";
             return iYcdx.ModiData(vsId, vsParentId, vsParentText);

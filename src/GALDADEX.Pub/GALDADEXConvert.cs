@@ -37,7 +37,7 @@ namespace GALDADEX.Pub
             // encoded byte count.
             byte[] bytes = GB.GetBytes(vsSource);
             foreach (byte bTemp in bytes)
-                sTemp += IntToHex(System.Convert.ToInt16(bTemp), 2);
+                sTemp += IntToHex(bTemp, 2);
             return sTemp;
         }
         /// <summary>

@@ -7,13 +7,11 @@ namespace GALDADEX.Pub
 {
     /// <summary>
     /// 商品档案维护功能
+    /// Archive maintenance control: a code tree on the left, and on the right either a
+    /// single-item detail view or a list view of child items.
     /// </summary>
     public class SPDAWHFW : UserControl
     {
-        /// <summary>
-        /// Archive maintenance control: a code tree on the left, and on the right either a
-        /// single-item detail view or a list view of child items.
-        /// </summary>
         private GALDADEXTreeView LeftTreeView;
         private SplitContainer splitContainer1;
         private SPDAWHYCDX RightDetailView;
@@ -58,7 +56,7 @@ namespace GALDADEX.Pub
             }
         }
 
-        private void galdadexTreeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        private void LeftTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             GetData();
         }
@@ -76,7 +74,7 @@ namespace GALDADEX.Pub
                 // maps a length to the next level's code length.
                 SelectTag = LeftTreeView.SelectedNode.Tag.ToString();
                 int iLevel = LeftTreeView.TreeViewObject.GetNextLevelLen(SelectTag.Length);
-                int iNextLevle = LeftTreeView.TreeViewObject.GetNextLevelLen(iLevel);
+                int iNextLevel = LeftTreeView.TreeViewObject.GetNextLevelLen(iLevel);
                 // When a tag's length equals its own next-level length, the node is at the deepest
                 // level and is a single item, so the detail view shows it.
                 if (SelectTag.Length == iLevel)
@@ -92,7 +90,7 @@ namespace GALDADEX.Pub
 
                     // When the next level is equal to the one after it, the list is at the last
                     // level, which the true flag passes on.
-                    if (iLevel == iNextLevle)
+                    if (iLevel == iNextLevel)
                         RightListView.ShowDetail(SelectTag, iLevel, true);
                     else
                         RightListView.ShowDetail(SelectTag, iLevel, false);
@@ -113,25 +111,25 @@ namespace GALDADEX.Pub
             {
                 string AddTag = string.Empty, ParentText = string.Empty, ParentTag = string.Empty;
                 int iNextLevel;
-                TreeNode newNode = new TreeNode();
-                TreeNode tn = new TreeNode();
-                bool isDetail = false;
+                TreeNode parentNode = new TreeNode();
+                TreeNode curNode = new TreeNode();
+                bool isTypeView = false;
 
-                // After this, tn is the focused node, in the tree or the list, and newNode is its
-                // parent, or the tree selection for a list item.
-                GetCurrentNode(ref tn, ref newNode);
+                // After this, curNode is the focused node, in the tree or the list, and parentNode
+                // is its parent, or the tree selection for a list item.
+                GetCurrentNode(ref curNode, ref parentNode);
 
-                ParentTag = tn.Tag.ToString();
-                ParentText = tn.Text;
-                AddTag = tn.Tag.ToString();
+                ParentTag = curNode.Tag.ToString();
+                ParentText = curNode.Text;
+                AddTag = curNode.Tag.ToString();
 
                 iNextLevel = LeftTreeView.TreeViewObject.GetNextLevelLen(AddTag.Length);
                 // Adding on a leaf creates a sibling, so the parent becomes the leaf's parent; on
                 // a group node the group itself is the parent.
                 if (ParentTag.Length == iNextLevel)
                 {
-                    ParentTag = newNode.Tag.ToString();
-                    ParentText = newNode.Text;
+                    ParentTag = parentNode.Tag.ToString();
+                    ParentText = parentNode.Text;
                 }
 
                 Type t;
@@ -144,7 +142,7 @@ namespace GALDADEX.Pub
                 else
                 {
                     t = RightDetailView.SPDAWHYCDXType.GetType();
-                    isDetail = true;
+                    isTypeView = true;
                 }
 
                 // A fresh editor instance is made by reflection so the dialog does not share the
@@ -153,12 +151,12 @@ namespace GALDADEX.Pub
 
                 FrmSPDAWHFWMXBJ frmMXBJ = new FrmSPDAWHFWMXBJ(ycdx, this.CopyId);
 
-                if(isDetail)
+                if(isTypeView)
                     frmMXBJ.SetTypeView();
 
                 // A false result means the dialog refused the request, so it is disposed without
                 // being shown.
-                if (!frmMXBJ.AddDate(AddTag, ParentTag, ParentText,iNextLevel))
+                if (!frmMXBJ.AddData(AddTag, ParentTag, ParentText,iNextLevel))
                 {
                     frmMXBJ.Dispose();
                     return;
@@ -168,8 +166,8 @@ namespace GALDADEX.Pub
                 {
                     // The parent node is rebuilt and selected to reload the branch that holds the
                     // new item.
-                    LeftTreeView.ReBuildNode(newNode);
-                    LeftTreeView.SelectedNode = newNode;
+                    LeftTreeView.ReBuildNode(parentNode);
+                    LeftTreeView.SelectedNode = parentNode;
                 }
             }
             catch (Exception e)
@@ -185,25 +183,25 @@ namespace GALDADEX.Pub
             try
             {
                 string CurrentTag = "";
-                string CurrentText = string.Empty;
+                string ParentText = string.Empty;
                 string ParentTag = string.Empty;
                 int iLevel;
-                bool isDetail = false;
+                bool isTypeView = false;
 
-                TreeNode newNode = new TreeNode();
-                TreeNode tn = new TreeNode();
+                TreeNode parentNode = new TreeNode();
+                TreeNode curNode = new TreeNode();
 
-                GetCurrentNode(ref tn, ref newNode);
+                GetCurrentNode(ref curNode, ref parentNode);
 
-                CurrentTag = tn.Tag.ToString();
+                CurrentTag = curNode.Tag.ToString();
                 //判定是否为根节点;
                 if (CurrentTag == "")
                 {
                     AppTools.ShowMessage("不允许修改根节点！");
                     return;
                 }
-                ParentTag = newNode.Tag.ToString();
-                CurrentText = newNode.Text;
+                ParentTag = parentNode.Tag.ToString();
+                ParentText = parentNode.Text;
                 iLevel = LeftTreeView.TreeViewObject.GetNextLevelLen(CurrentTag.Length);
                 Type t;
                 if (CurrentTag.Length == iLevel)
@@ -213,23 +211,23 @@ namespace GALDADEX.Pub
                 else
                 {
                     t = RightDetailView.SPDAWHYCDXType.GetType();
-                    isDetail = true;
+                    isTypeView = true;
                 }
 
                 SPDAWHYCDX ycdx = Activator.CreateInstance(t) as SPDAWHYCDX;
                 FrmSPDAWHFWMXBJ frmMXBJ = new FrmSPDAWHFWMXBJ(ycdx,this.CopyId);
-                if (isDetail)
+                if (isTypeView)
                     frmMXBJ.SetTypeView();
 
-                if (!frmMXBJ.ModiDate(CurrentTag, ParentTag, CurrentText))
+                if (!frmMXBJ.ModiData(CurrentTag, ParentTag, ParentText))
                 {
                     frmMXBJ.Dispose();
                     return;
                 }
                 if (AppTools.OpenDialog(frmMXBJ) == DialogResult.OK)
                 {
-                    LeftTreeView.ReBuildNode(newNode);
-                    LeftTreeView.SelectedNode = newNode;
+                    LeftTreeView.ReBuildNode(parentNode);
+                    LeftTreeView.SelectedNode = parentNode;
                 }
             }
             catch (Exception e)
@@ -242,11 +240,11 @@ namespace GALDADEX.Pub
         {
             try
             {
-                TreeNode newNode = new TreeNode();
-                TreeNode tn = new TreeNode();
+                TreeNode parentNode = new TreeNode();
+                TreeNode curNode = new TreeNode();
                 string CurrentTag = "";
-                GetCurrentNode(ref tn, ref newNode);
-                CurrentTag = tn.Tag.ToString();
+                GetCurrentNode(ref curNode, ref parentNode);
+                CurrentTag = curNode.Tag.ToString();
 
                 //判断是否是明细状态
                 if (CurrentTag.Length != LeftTreeView.TreeViewObject.GetNextLevelLen(CurrentTag.Length))
@@ -269,34 +267,32 @@ namespace GALDADEX.Pub
         {
             try
             {
-                TreeNode NewNode = new TreeNode();
-                TreeNode PareNode = new TreeNode();
-                // Argument order differs from AddData: NewNode is the current node and PareNode
-                // its parent.
-                GetCurrentNode(ref NewNode, ref PareNode);
-                string Current_Tag = "";
+                TreeNode curNode = new TreeNode();
+                TreeNode parentNode = new TreeNode();
+                GetCurrentNode(ref curNode, ref parentNode);
+                string CurrentTag = "";
                 int iLevel = 0;
 
-                Current_Tag = NewNode.Tag.ToString();
-                if (Current_Tag == "")
+                CurrentTag = curNode.Tag.ToString();
+                if (CurrentTag == "")
                 {
                     AppTools.ShowMessage("不允许删除根节点！");
                     return;
                 }
 
-                iLevel = LeftTreeView.TreeViewObject.GetNextLevelLen(Current_Tag.Length);
+                iLevel = LeftTreeView.TreeViewObject.GetNextLevelLen(CurrentTag.Length);
 
-                if (!AppTools.ShowQuestion("是否确定要删除〖" + NewNode.Text + "〗？"))
+                if (!AppTools.ShowQuestion("是否确定要删除〖" + curNode.Text + "〗？"))
                     return;
 
 
-                if (RightDetailView.DeleteData(NewNode.Tag.ToString()))
+                if (RightDetailView.DeleteData(curNode.Tag.ToString()))
                 {
-                    LeftTreeView.ReBuildNode(PareNode);
+                    LeftTreeView.ReBuildNode(parentNode);
                     // Clearing the selection first makes the reselect raise AfterSelect even when
-                    // PareNode was already selected, so the list refreshes.
+                    // parentNode was already selected, so the list refreshes.
                     LeftTreeView.SelectedNode = null;
-                    LeftTreeView.SelectedNode = PareNode;
+                    LeftTreeView.SelectedNode = parentNode;
                     AppTools.ShowMessage("删除成功！");
                 }
 
@@ -360,9 +356,9 @@ namespace GALDADEX.Pub
             {
                 // The detail view turns the search text into a node id; an empty result means no
                 // match, and lookup errors are silently ignored.
-                string ss = RightDetailView.GetFilterKeyString(SeekString);
-                if (string.IsNullOrEmpty(ss)) return;
-                LeftTreeView.SelectNodeById(ss, LeftTreeView.Nodes[0]);
+                string FoundTag = RightDetailView.GetFilterKeyString(SeekString);
+                if (string.IsNullOrEmpty(FoundTag)) return;
+                LeftTreeView.SelectNodeById(FoundTag, LeftTreeView.Nodes[0]);
             }
             catch (Exception)
             {
@@ -408,7 +404,7 @@ namespace GALDADEX.Pub
             this.LeftTreeView.Size = new Size(239, 484);
             this.LeftTreeView.TabIndex = 0;
             this.LeftTreeView.TreeViewObject = null;
-            this.LeftTreeView.AfterSelect += new TreeViewEventHandler(this.galdadexTreeView1_AfterSelect);
+            this.LeftTreeView.AfterSelect += new TreeViewEventHandler(this.LeftTreeView_AfterSelect);
             // 
             // SPDAWHFW
             // 
