@@ -66,11 +66,11 @@ namespace GALDADEX.Service.Pub
         }
         public static void ShowTipsAppend(string vsInfo)
         {
-            string vsNewHtml = "";
+            string vsTips = "";
             isToolTips = isToolTips + "\n" + vsInfo;
-            vsNewHtml = isToolTips;
-            ShowTips(vsNewHtml);
-            isToolTips = vsNewHtml;
+            vsTips = isToolTips;
+            ShowTips(vsTips);
+            isToolTips = vsTips;
         }
         /// <summary>
         /// 设置位置信息窗口位置

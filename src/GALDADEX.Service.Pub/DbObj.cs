@@ -252,24 +252,24 @@ namespace GALDADEX.Service.Pub
                 vsFunc = "A001";
                 vDataAdapter = new SqlDataAdapter(vsSQL, GetConnection());  
                 vsFunc = "A002";
-                SqlCommandBuilder vCommandBuiler = new SqlCommandBuilder(vDataAdapter);
+                SqlCommandBuilder vCommandBuilder = new SqlCommandBuilder(vDataAdapter);
                 if (transaction != null)
                 {
                     vsFunc = "B001";
                     vDataAdapter.SelectCommand.Transaction = transaction;
                     vsFunc = "C001";
-                    vCommandBuiler.GetDeleteCommand().Transaction = transaction;
+                    vCommandBuilder.GetDeleteCommand().Transaction = transaction;
                     vsFunc = "D001";
-                    vCommandBuiler.GetInsertCommand().Transaction = transaction;
+                    vCommandBuilder.GetInsertCommand().Transaction = transaction;
                     vsFunc = "E001";
-                    vCommandBuiler.GetUpdateCommand().Transaction = transaction;
+                    vCommandBuilder.GetUpdateCommand().Transaction = transaction;
                 }
                 vsFunc = "A003";
-                vDataAdapter.DeleteCommand = vCommandBuiler.GetDeleteCommand();
+                vDataAdapter.DeleteCommand = vCommandBuilder.GetDeleteCommand();
                 vsFunc = "A004";
-                vDataAdapter.UpdateCommand = vCommandBuiler.GetUpdateCommand();
+                vDataAdapter.UpdateCommand = vCommandBuilder.GetUpdateCommand();
                 vsFunc = "A005";
-                vDataAdapter.InsertCommand = vCommandBuiler.GetInsertCommand();
+                vDataAdapter.InsertCommand = vCommandBuilder.GetInsertCommand();
                 if (ibWriteTestData)
                 {
                     AppTools.WriteTestData("SelectCommand:" + vDataAdapter.SelectCommand.CommandText); 
@@ -449,24 +449,24 @@ namespace GALDADEX.Service.Pub
                 if (transaction != null && transaction.Connection == ls_conn)
                     ls_cmd.Transaction = transaction;
                 ls_cmd.CommandType = CommandType.StoredProcedure;
-                SqlParameter UserParameter = ls_cmd.Parameters.Add("@OprSign",
+                SqlParameter ls_param = ls_cmd.Parameters.Add("@OprSign",
                                                           SqlDbType.NVarChar,
                                                           15);
-                UserParameter.Value = sOprSign;
+                ls_param.Value = sOprSign;
 
-                UserParameter = ls_cmd.Parameters.Add("@DbSign",
+                ls_param = ls_cmd.Parameters.Add("@DbSign",
                                                           SqlDbType.NVarChar,
                                                           15);
-                UserParameter.Value =sDbSign ;
-                UserParameter = ls_cmd.Parameters.Add("@InsName",
+                ls_param.Value =sDbSign ;
+                ls_param = ls_cmd.Parameters.Add("@InsName",
                                                          SqlDbType.NVarChar,
                                                          20);
-                UserParameter.Value = sInsName;
+                ls_param.Value = sInsName;
 
-                UserParameter = ls_cmd.Parameters.Add("@BillId",
+                ls_param = ls_cmd.Parameters.Add("@BillId",
                                                           SqlDbType.NVarChar,
                                                           20);
-                UserParameter.Direction = ParameterDirection.Output;
+                ls_param.Direction = ParameterDirection.Output;
 
                 if (lbOpen) ls_conn.Open();
                 ls_cmd.ExecuteNonQuery();

@@ -20,20 +20,18 @@ namespace GALDADEX.Service.Pub
         {
             string[] vsSJCX;
             char[] chTag;
-            string vsText;
-            string[] vsText2;
+            string[] vsPair;
 
             if (!File.Exists(vsPath)) return false;
             vsSJCX = File.ReadAllLines(vsPath);
             chTag = new char[] { '=' };
             foreach (string s in vsSJCX)
             {
-                vsText  = s;
-                vsText2 = vsText.Split(chTag, 2);
-                if (vsText2.GetLength(0) < 2) continue;
-                if (string.Compare(vsText2[0], vsKey, true) == 0)
+                vsPair = s.Split(chTag, 2);
+                if (vsPair.GetLength(0) < 2) continue;
+                if (string.Compare(vsPair[0], vsKey, true) == 0)
                 {
-                    vsValue = vsText2[1];
+                    vsValue = vsPair[1];
                     return true;
                 }
             }
@@ -61,10 +59,10 @@ namespace GALDADEX.Service.Pub
                     chTag = new char[] { '=' };
                     foreach (string s in vsSJCX)
                     {
-                        string[] vsText = s.Split(chTag, 2);
-                        if (vsText.GetLength(0) == 2)
+                        string[] vsPair = s.Split(chTag, 2);
+                        if (vsPair.GetLength(0) == 2)
                         {
-                            if (string.Compare(vsText[0], vsKey, true) == 0)
+                            if (string.Compare(vsPair[0], vsKey, true) == 0)
                             {
                                 continue;
                             }
@@ -145,8 +143,7 @@ namespace GALDADEX.Service.Pub
         /// <returns></returns>
         public string GetPortNum( string vsCsType)
         {
-            string vsPort = "2066";
-            return vsPort ;
+            return "2066";
         }
         
     }
