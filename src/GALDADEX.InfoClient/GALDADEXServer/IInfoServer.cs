@@ -57,6 +57,48 @@ namespace GALDADEX.InfoClient.GALDADEXServer {
         GetFileByteResponse GetFileByte(GetFileByteRequest request);
     }
     
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ServiceModel.MessageContractAttribute(WrapperName="ConnectServer", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
+    public class ConnectServerRequest {
+        
+        /// <summary>
+        /// Order fixes the position of each element in the wrapped message body.
+        /// </summary>
+        [global::System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
+        [global::System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string vsOperatorId;
+        
+        [global::System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=1)]
+        [global::System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string vsDbName;
+        
+        public ConnectServerRequest() {
+        }
+        
+        public ConnectServerRequest(string vsOperatorId, string vsDbName) {
+            this.vsOperatorId = vsOperatorId;
+            this.vsDbName = vsDbName;
+        }
+    }
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.ServiceModel.MessageContractAttribute(WrapperName="ConnectServerResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
+    public class ConnectServerResponse {
+        
+        [global::System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
+        [global::System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string ConnectServerResult;
+        
+        public ConnectServerResponse() {
+        }
+        
+        public ConnectServerResponse(string ConnectServerResult) {
+            this.ConnectServerResult = ConnectServerResult;
+        }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInfoRecord", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
