@@ -186,7 +186,7 @@ namespace GALDADEX.InfoClient
             this.btnFile.TabIndex = 8;
             this.btnFile.Text = "添加附件";
             this.btnFile.UseVisualStyleBackColor = true;
-            this.btnFile.Click += new System.EventHandler(this.button1_Click_1);
+            this.btnFile.Click += new System.EventHandler(this.btnFile_Click);
             // 
             // btnSend
             // 

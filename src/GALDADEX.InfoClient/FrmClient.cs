@@ -29,8 +29,8 @@ namespace GALDADEX.InfoClient
             if (lb)
             {
                 GALDADEXServer.dsInfo dsInfoTemp = new GALDADEXServer.dsInfo();
-                ServerClient dbutil = new ServerClient();
-                dsInfoTemp._operator.Merge(dbutil.GetCkzOperator()._operator);
+                ServerClient client = new ServerClient();
+                dsInfoTemp._operator.Merge(client.GetCkzOperator()._operator);
                 foreach (GALDADEXServer.dsInfo.operatorRow r in dsInfoTemp._operator.Rows)
                 {
                     GALDADEXServer.dsInfo.ReaderGroupMenRow rgr = dtGroup.NewReaderGroupMenRow();
@@ -105,10 +105,10 @@ namespace GALDADEX.InfoClient
                 bool lb = infCL.SetInfoIsRead(dsInfo1);
                 if (!lb) timer1.Stop();
             }
-            catch (Exception d)
+            catch (Exception ex)
             {
                 timer1.Stop();
-                AppTools.ShowMessage(d.Message);
+                AppTools.ShowMessage(ex.Message);
             }
         }
 
@@ -122,10 +122,10 @@ namespace GALDADEX.InfoClient
             this.Top = 0;
             this.Left = Screen.PrimaryScreen.WorkingArea.Width - this.Width;
             this.InitialData();
-            ServerClient app = new ServerClient();
-            // Poll interval in milliseconds is the server value times 100, so a value of 50 gives
-            // 5000 ms.
-            timer1.Interval = app.GetJcjg() * 100;
+            ServerClient client = new ServerClient();
+            // Poll interval in milliseconds is the Jcjg setting (App.config) times 100, so a value of
+            // 50 gives 5000 ms.
+            timer1.Interval = client.GetJcjg() * 100;
             timer1.Start();
             this.ReadInfo();
             ToolTip tip = new ToolTip();
@@ -294,8 +294,8 @@ namespace GALDADEX.InfoClient
             fmge.Text = "组维护--修改组";
             GALDADEXServer.dsInfo dsInfTemp = new GALDADEXServer.dsInfo();
             dsInfTemp._operator.Merge(dsInfo1._operator);
-            ServerClient inf = new ServerClient();
-            dsInfTemp.Merge(inf.GetGroupInfoById(sGroupId));
+            ServerClient client = new ServerClient();
+            dsInfTemp.Merge(client.GetGroupInfoById(sGroupId));
             lb = fmge.InitialData(dsInfTemp, false);
             if (!lb)
             {
@@ -439,7 +439,7 @@ namespace GALDADEX.InfoClient
                 lvFile.Items.Remove(lvFile.SelectedItems[0]);
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void btnFile_Click(object sender, EventArgs e)
         {
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {

@@ -19,7 +19,7 @@ namespace GALDADEX.InfoClient
         private Button btnOk;
         private ComboBox cbxGroup;
         private Label lbGroup;
-        private DataGridViewCheckBoxColumn choosedDataGridViewTextBoxColumn;
+        private DataGridViewCheckBoxColumn choosedDataGridViewCheckBoxColumn;
         private DataGridViewTextBoxColumn operatoridDataGridViewTextBoxColumn;
         private DataGridViewTextBoxColumn operatornameDataGridViewTextBoxColumn;
         private DataGridViewTextBoxColumn dmDataGridViewTextBoxColumn;
@@ -92,13 +92,13 @@ namespace GALDADEX.InfoClient
         {
             // Holds the last stage reached ("A001" to "F001") so the error message shows where
             // loading stopped.
-            string str = "";
+            string lsStage = "";
             try
             {
-                str = "A001";
+                lsStage = "A001";
                 this.dsInfo1.ReaderGroup.Clear();
                 this.dsInfo1.ReaderGroupMen.Clear();
-                str = "B001";
+                lsStage = "B001";
                 // Choosed must be writable before the grid or InitialData(vdsInfo) assigns "Y"/"N"
                 // to it.
                 this.dsInfo1._operator.ChoosedColumn.ReadOnly = false;
@@ -120,10 +120,10 @@ namespace GALDADEX.InfoClient
                     this.dsInfo1._operator.Merge(client.GetCkzOperator()._operator);
                 }
                 dsInfo.Merge(client.GetGroupInfo());
-                str = "C001";
+                lsStage = "C001";
                 this.dsInfo1.ReaderGroup.Merge(dsInfo.ReaderGroup);
                 this.dsInfo1.ReaderGroupMen.Merge(dsInfo.ReaderGroupMen);
-                str = "D001";
+                lsStage = "D001";
                 this.cbxGroup.Items.Clear();
                 foreach (GALDADEX.InfoClient.GALDADEXServer.dsInfo.ReaderGroupRow row in this.dsInfo1.ReaderGroup.Rows)
                 {
@@ -132,18 +132,18 @@ namespace GALDADEX.InfoClient
                     // longer than 100 characters would shift the id.
                     this.cbxGroup.Items.Add(row.GroupName.PadRight(100, ' ') + row.GroupId);
                 }
-                str = "E001";
+                lsStage = "E001";
                 if (this.cbxGroup.Items.Count >= 1)
                 {
                     // Setting the index raises SelectedIndexChanged, which preselects the members
                     // of the first group.
                     this.cbxGroup.SelectedIndex = 0;
                 }
-                str = "F001";
+                lsStage = "F001";
             }
             catch (Exception exception)
             {
-                GALDADEX.Pub.AppTools.ShowMessage(str + "初始化收信人组失败！\n" + exception.Message);
+                GALDADEX.Pub.AppTools.ShowMessage(lsStage + "初始化收信人组失败！\n" + exception.Message);
             }
         }
 
@@ -154,7 +154,7 @@ namespace GALDADEX.InfoClient
             // group, and InitialData(vdsInfo) then ticks them.
             this.dsInfo1.ReaderGroupMen.DefaultView.RowFilter = " GroupId = '" + vsGroupId.Replace("'", "''") + "' ";
             dsInfo.ReaderGroupMen.Clear();
-            dsInfo.ReaderGroupMen.Merge((DataTable)this.dsInfo1.ReaderGroupMen.DefaultView.ToTable());
+            dsInfo.ReaderGroupMen.Merge(this.dsInfo1.ReaderGroupMen.DefaultView.ToTable());
             this.InitialData(dsInfo);
         }
 
@@ -177,12 +177,12 @@ namespace GALDADEX.InfoClient
 				    {
                         continue;
 				    }
-                    GALDADEX.InfoClient.GALDADEXServer.dsInfo.ReaderGroupMenRow row2 = this.dsInfo1.ReaderGroupMen.NewReaderGroupMenRow();
-				    row2.OperatorId = row.operator_id;
-				    row2.OperatorName = row.operator_name.Trim();
+                    GALDADEX.InfoClient.GALDADEXServer.dsInfo.ReaderGroupMenRow drMember = this.dsInfo1.ReaderGroupMen.NewReaderGroupMenRow();
+				    drMember.OperatorId = row.operator_id;
+				    drMember.OperatorName = row.operator_name.Trim();
 				    // "GroupNewMen" tags rows built here rather than loaded from a group.
-				    row2.GroupId = "GroupNewMen";
-				    this.dsInfo1.ReaderGroupMen.AddReaderGroupMenRow(row2);
+				    drMember.GroupId = "GroupNewMen";
+				    this.dsInfo1.ReaderGroupMen.AddReaderGroupMenRow(drMember);
 			    }
 		    }
 		    else
@@ -192,11 +192,11 @@ namespace GALDADEX.InfoClient
 				    // With no current row, the result is an empty table.
 				    return this.dsInfo1.ReaderGroupMen;
 			    }
-			    GALDADEX.InfoClient.GALDADEXServer.dsInfo.ReaderGroupMenRow row3 = this.dsInfo1.ReaderGroupMen.NewReaderGroupMenRow();
-			    row3.OperatorId = this.dvOperator.CurrentRow.Cells["operator_id"].Value.ToString();
-			    row3.OperatorName = this.dvOperator.CurrentRow.Cells["operator_Name"].Value.ToString();
-			    row3.GroupId = "GroupNewMen";
-			    this.dsInfo1.ReaderGroupMen.AddReaderGroupMenRow(row3);
+			    GALDADEX.InfoClient.GALDADEXServer.dsInfo.ReaderGroupMenRow drMember = this.dsInfo1.ReaderGroupMen.NewReaderGroupMenRow();
+			    drMember.OperatorId = this.dvOperator.CurrentRow.Cells["operator_id"].Value.ToString();
+			    drMember.OperatorName = this.dvOperator.CurrentRow.Cells["operator_Name"].Value.ToString();
+			    drMember.GroupId = "GroupNewMen";
+			    this.dsInfo1.ReaderGroupMen.AddReaderGroupMenRow(drMember);
 		    }
 		    return this.dsInfo1.ReaderGroupMen;
         }
@@ -247,9 +247,7 @@ namespace GALDADEX.InfoClient
             {
                 return;
             }
-            string text = this.cbxGroup.Text;
-            text = text.Substring(100);
-            this.DoGroupMen(text.Trim());
+            this.DoGroupMen(this.cbxGroup.Text.Substring(100).Trim());
         }
 
         private void txtFilter_TextChanged(object sender, EventArgs e)
@@ -289,7 +287,7 @@ namespace GALDADEX.InfoClient
             this.btnOk = new System.Windows.Forms.Button();
             this.lbGroup = new System.Windows.Forms.Label();
             this.dvOperator = new GALDADEX.Pub.GALDADEXDataGridView();
-            this.choosedDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.choosedDataGridViewCheckBoxColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.operatoridDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.operatornameDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dmDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -311,18 +309,18 @@ namespace GALDADEX.InfoClient
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(0x196, 0x25);
+            this.panel1.Size = new System.Drawing.Size(406, 37);
             this.panel1.TabIndex = 1;
             this.txtFilter.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtFilter.Location = new System.Drawing.Point(0x29, 7);
+            this.txtFilter.Location = new System.Drawing.Point(41, 7);
             this.txtFilter.Name = "txtFilter";
-            this.txtFilter.Size = new System.Drawing.Size(93, 0x15);
+            this.txtFilter.Size = new System.Drawing.Size(93, 21);
             this.txtFilter.TabIndex = 0;
             this.txtFilter.TextChanged += new System.EventHandler(txtFilter_TextChanged);
             this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(0x0B, 11);
+            this.label1.Location = new System.Drawing.Point(11, 11);
             this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(0x1D, 12);
+            this.label1.Size = new System.Drawing.Size(29, 12);
             this.label1.TabIndex = 4;
             this.label1.Text = "速查";
             this.cbxGroup.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -334,9 +332,9 @@ namespace GALDADEX.InfoClient
             this.cbxGroup.SelectedIndexChanged += new System.EventHandler(cbxGroup_SelectedIndexChanged);
             this.btnOk.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.btnOk.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnOk.Location = new System.Drawing.Point(0x14D, 5);
+            this.btnOk.Location = new System.Drawing.Point(333, 5);
             this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new System.Drawing.Size(70, 0x19);
+            this.btnOk.Size = new System.Drawing.Size(70, 25);
             this.btnOk.TabIndex = 2;
             this.btnOk.Text = "选择";
             this.btnOk.UseVisualStyleBackColor = true;
@@ -344,7 +342,7 @@ namespace GALDADEX.InfoClient
             this.lbGroup.AutoSize = true;
             this.lbGroup.Location = new System.Drawing.Point(150, 11);
             this.lbGroup.Name = "lbGroup";
-            this.lbGroup.Size = new System.Drawing.Size(0x29, 12);
+            this.lbGroup.Size = new System.Drawing.Size(41, 12);
             this.lbGroup.TabIndex = 1;
             this.lbGroup.Text = "收信组";
             this.dvOperator.AllowUserToAddRows = false;
@@ -358,38 +356,36 @@ namespace GALDADEX.InfoClient
             this.dvOperator.CanFilter = true;
             style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             style.BackColor = SystemColors.Control;
-            style.Font = new System.Drawing.Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            style.Font = new System.Drawing.Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
             style.ForeColor = SystemColors.WindowText;
             style.SelectionBackColor = SystemColors.Highlight;
             style.SelectionForeColor = SystemColors.HighlightText;
             style.WrapMode = DataGridViewTriState.True;
             this.dvOperator.ColumnHeadersDefaultCellStyle = style;
             this.dvOperator.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            DataGridViewColumnCollection columns = this.dvOperator.Columns;
-            DataGridViewColumn[] dataGridViewColumns = new DataGridViewColumn[] { this.choosedDataGridViewTextBoxColumn, this.operatoridDataGridViewTextBoxColumn, this.operatornameDataGridViewTextBoxColumn, this.dmDataGridViewTextBoxColumn, this.selectcodeDataGridViewTextBoxColumn };
-            columns.AddRange(dataGridViewColumns);
+            this.dvOperator.Columns.AddRange(new DataGridViewColumn[] { this.choosedDataGridViewCheckBoxColumn, this.operatoridDataGridViewTextBoxColumn, this.operatornameDataGridViewTextBoxColumn, this.dmDataGridViewTextBoxColumn, this.selectcodeDataGridViewTextBoxColumn });
             this.dvOperator.DataSource = this.bsOperator;
             this.dvOperator.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dvOperator.DxxzColumnName = "Choosed";
             this.dvOperator.DxxzValue = "Y";
             this.dvOperator.EditMode = DataGridViewEditMode.EditOnEnter;
-            this.dvOperator.Location = new System.Drawing.Point(0, 0x25);
+            this.dvOperator.Location = new System.Drawing.Point(0, 37);
             this.dvOperator.Name = "dvOperator";
             this.dvOperator.ReadOnly = true;
-            this.dvOperator.RowTemplate.Height = 0x17;
+            this.dvOperator.RowTemplate.Height = 23;
             this.dvOperator.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dvOperator.Size = new System.Drawing.Size(0x196, 370);
+            this.dvOperator.Size = new System.Drawing.Size(406, 370);
             this.dvOperator.TabIndex = 1;
             this.dvOperator.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(dvOperator_CellMouseDoubleClick);
-            this.choosedDataGridViewTextBoxColumn.DataPropertyName = "Choosed";
-            this.choosedDataGridViewTextBoxColumn.FalseValue = "N";
-            this.choosedDataGridViewTextBoxColumn.HeaderText = "";
-            this.choosedDataGridViewTextBoxColumn.Name = "Choosed";
-            this.choosedDataGridViewTextBoxColumn.ReadOnly = true;
+            this.choosedDataGridViewCheckBoxColumn.DataPropertyName = "Choosed";
+            this.choosedDataGridViewCheckBoxColumn.FalseValue = "N";
+            this.choosedDataGridViewCheckBoxColumn.HeaderText = "";
+            this.choosedDataGridViewCheckBoxColumn.Name = "Choosed";
+            this.choosedDataGridViewCheckBoxColumn.ReadOnly = true;
 
-            this.choosedDataGridViewTextBoxColumn.Resizable = DataGridViewTriState.True;
-            this.choosedDataGridViewTextBoxColumn.TrueValue = "Y";
-            this.choosedDataGridViewTextBoxColumn.Width = 0x2d;
+            this.choosedDataGridViewCheckBoxColumn.Resizable = DataGridViewTriState.True;
+            this.choosedDataGridViewCheckBoxColumn.TrueValue = "Y";
+            this.choosedDataGridViewCheckBoxColumn.Width = 45;
             this.operatoridDataGridViewTextBoxColumn.DataPropertyName = "operator_id";
             this.operatoridDataGridViewTextBoxColumn.HeaderText = "代码";
             this.operatoridDataGridViewTextBoxColumn.Name = "operator_id";
@@ -405,7 +401,7 @@ namespace GALDADEX.InfoClient
             this.dmDataGridViewTextBoxColumn.Name = "dmDataGridViewTextBoxColumn";
             this.dmDataGridViewTextBoxColumn.ReadOnly = true;
             this.dmDataGridViewTextBoxColumn.Visible = false;
-            this.dmDataGridViewTextBoxColumn.Width = 0x4a;
+            this.dmDataGridViewTextBoxColumn.Width = 74;
             this.selectcodeDataGridViewTextBoxColumn.DataPropertyName = "select_code";
             this.selectcodeDataGridViewTextBoxColumn.HeaderText = "select_code";
             this.selectcodeDataGridViewTextBoxColumn.Name = "selectcodeDataGridViewTextBoxColumn";
@@ -413,7 +409,7 @@ namespace GALDADEX.InfoClient
             this.selectcodeDataGridViewTextBoxColumn.Visible = false;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new System.Drawing.Size(0x196, 0x197);
+            base.ClientSize = new System.Drawing.Size(406, 407);
             base.Controls.Add(this.dvOperator);
             base.Controls.Add(this.panel1);
             base.MaximizeBox = false;

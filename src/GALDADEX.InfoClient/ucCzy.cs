@@ -78,13 +78,13 @@ namespace GALDADEX.InfoClient
 				frmSel.Dispose();
 				return false;
 			}
-			bool blFlag = false;
+			bool lbSelected = false;
 			if (frmSel.ShowDialog() == DialogResult.OK)
 			{
 				// Clear before merging so the previous selection does not mix with the new one.
 				dsInfo1.ReaderGroupMen.Clear();
 				dsInfo1.ReaderGroupMen.Merge(frmSel.GetSelected());
-				blFlag = true;
+				lbSelected = true;
 				if (!ibCanDxxz)
 				{
 					// Single-select mode reads row 0, so an OK result must come with at least one
@@ -96,7 +96,7 @@ namespace GALDADEX.InfoClient
 				this.Text = isOperatorName;
 			}
 			frmSel.Dispose();
-			return blFlag;
+			return lbSelected;
 		}
 		// 获得当前选择的操作员ID
 		public string GetId()

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.ComponentModel;
 using System.Xml;
-using System.Xml.Serialization;
 namespace GALDADEX.InfoClient.GALDADEXServer {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
