@@ -1,4 +1,4 @@
-// The info client's jobs, driven through FrmClient and its forms against the XXJL InfoServer
+// The info client, driven through FrmClient and its forms against the XXJL InfoServer
 // hosted here as the service hosts it, on a test port (App.config), and the SQL Server stand-in (database Drug).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -25,7 +26,7 @@ namespace GALDADEX.Pub.Tests
             iTimer.Interval = 100;
             iTimer.Tick += delegate
             {
-                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
                 {
                     if (!f.Modal || !f.Visible || iSeen.Contains(f)) continue;
                     iSeen.Add(f);
@@ -43,8 +44,6 @@ namespace GALDADEX.Pub.Tests
 
     static class FormsExtension
     {
-        public static IEnumerable<Form> Cast(this FormCollection vForms) { foreach (Form f in vForms) yield return f; }
-
         public static T Find<T>(this Control vParent, string vsText = null) where T : Control
         {
             foreach (Control c in vParent.Controls)

@@ -19,34 +19,34 @@ namespace GALDADEX.Service.Tests
         [Fact]
         public void StartOpensThreeServicesShowsTipsAndStatusAndExitStopsThem()
         {
-            T.Exec("delete from flow_set where id = '包含短信模块'");
-            T.Exec("insert into flow_set(id,state) values('包含短信模块','Y')");
+            TestTools.Exec("delete from flow_set where id = '包含短信模块'");
+            TestTools.Exec("insert into flow_set(id,state) values('包含短信模块','Y')");
             frmGALDADEXService lForm = new frmGALDADEXService();
             lForm.Show();
-            XSDFWTools lTools = (XSDFWTools)T.F(lForm, "iFWTools");
-            Assert.True(T.Until(() => Opened(lTools) == 3), lTools.GetServiceInfo());
+            XSDFWTools lTools = (XSDFWTools)TestTools.Field(lForm, "iFWTools");
+            Assert.True(TestTools.Until(() => Opened(lTools) == 3), lTools.GetServiceInfo());
             Assert.Empty(Application.OpenForms.OfType<FrmZbSetDbServer>());
 
             // Called off this thread: Mono's http client posts its completion to the window's message loop, which this
             // thread's wait would block.
             System.Threading.Tasks.Task.Run(() =>
             {
-                Assert.Equal("Hello!", T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping());
-                T.Client<ZDGX.IUpdateService>("http://localhost:1999/GALDADEXAutoUpdateService/AutoUpdateService").DoWork();
-                Assert.Equal("", T.Client<IInfoClient>("http://localhost:8123/GALDADEXInfoServer/InfoServer").ConnectServer("x", "Drug"));
+                Assert.Equal("Hello!", TestTools.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping());
+                TestTools.Client<ZDGX.IUpdateService>("http://localhost:1999/GALDADEXAutoUpdateService/AutoUpdateService").DoWork();
+                Assert.Equal("", TestTools.Client<IInfoClient>("http://localhost:8123/GALDADEXInfoServer/InfoServer").ConnectServer("x", "Drug"));
             }).Wait();
 
-            FrmShowMsg lTips = (FrmShowMsg)T.F(typeof(AppTools), "iFrmShowMsg");
-            ((ToolStripMenuItem)T.F(lForm, "toolStripMenuItem3")).PerformClick(); // 服务端状态
-            Label lblInfo = (Label)T.F(lTips, "lblInfo");
-            Assert.True(T.Until(() => lblInfo.Text.Contains("数据库名称：\tDrug")), lblInfo.Text);
+            FrmShowMsg lTips = (FrmShowMsg)TestTools.Field(typeof(AppTools), "iFrmShowMsg");
+            ((ToolStripMenuItem)TestTools.Field(lForm, "toolStripMenuItem3")).PerformClick(); // 服务端状态
+            Label lblInfo = (Label)TestTools.Field(lTips, "lblInfo");
+            Assert.True(TestTools.Until(() => lblInfo.Text.Contains("数据库名称：\tDrug")), lblInfo.Text);
             Assert.True(lTips.Visible);
             foreach (string lsUrl in new[] { "http://localhost:2066/XSDWCFService", "http://localhost:1999/GALDADEXAutoUpdateService", "http://localhost:8123/GALDADEXInfoServer" })
                 Assert.Contains(lsUrl, lblInfo.Text);
 
             lForm.Close(); // 退出, after the question
             Assert.Equal(0, Opened(lTools));
-            Assert.ThrowsAny<CommunicationException>(() => System.Threading.Tasks.Task.Run(() => T.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping()).GetAwaiter().GetResult());
+            Assert.ThrowsAny<CommunicationException>(() => System.Threading.Tasks.Task.Run(() => TestTools.Client<SJCX.ISJCXService>("http://localhost:2066/XSDWCFService/SJCX").Ping()).GetAwaiter().GetResult());
             lTools.StartService(); // stopped services start again
             Assert.Equal(3, Opened(lTools));
             lTools.StopService();
@@ -62,21 +62,21 @@ namespace GALDADEX.Service.Tests
                 frmGALDADEXService lForm = new frmGALDADEXService();
                 lForm.Show();
                 FrmZbSetDbServer lDlg = Application.OpenForms.OfType<FrmZbSetDbServer>().Single();
-                TextBox txtServer = (TextBox)T.F(lDlg, "txtServer");
-                Label lblState = (Label)T.F(lDlg, "lblState");
-                Assert.Equal("127.0.0.1,1|Drug", txtServer.Text + "|" + ((TextBox)T.F(lDlg, "txtDbName")).Text);
+                TextBox txtServer = (TextBox)TestTools.Field(lDlg, "txtServer");
+                Label lblState = (Label)TestTools.Field(lDlg, "lblState");
+                Assert.Equal("127.0.0.1,1|Drug", txtServer.Text + "|" + ((TextBox)TestTools.Field(lDlg, "txtDbName")).Text);
 
-                ((Button)T.F(lDlg, "btnTest")).PerformClick();
+                ((Button)TestTools.Field(lDlg, "btnTest")).PerformClick();
                 Assert.StartsWith("数据库连接失败！", lblState.Text);
                 txtServer.Text = "127.0.0.1";
-                ((Button)T.F(lDlg, "btnTest")).PerformClick();
+                ((Button)TestTools.Field(lDlg, "btnTest")).PerformClick();
                 Assert.Equal("连接成功！", lblState.Text);
-                ((Button)T.F(lDlg, "btnSave")).PerformClick();
+                ((Button)TestTools.Field(lDlg, "btnSave")).PerformClick();
                 Assert.Contains("数据库服务器=127.0.0.1" + Environment.NewLine, File.ReadAllText("SJCXSet.ini"));
                 Assert.True(lDlg.IsDisposed);
 
-                XSDFWTools lTools = (XSDFWTools)T.F(lForm, "iFWTools");
-                Assert.True(T.Until(() => Opened(lTools) == 2), lTools.GetServiceInfo());
+                XSDFWTools lTools = (XSDFWTools)TestTools.Field(lForm, "iFWTools");
+                Assert.True(TestTools.Until(() => Opened(lTools) == 2), lTools.GetServiceInfo());
                 lForm.Close();
             }
             finally

@@ -25,7 +25,7 @@ namespace GALDADEX.Service.Tests
         {
             AppTools.InitialAppData();
             Directory.CreateDirectory("UpdateSourceFiles"); // ZDGXFW.StartService does this in the program
-            T.Exec("insert into dinner(database_id,dbsign) select 'Drug','01' where not exists (select 1 from dinner)");
+            TestTools.Exec("insert into dinner(database_id,dbsign) select 'Drug','01' where not exists (select 1 from dinner)");
             string lsUrl = "";
             iHosts = new ServiceHost[] {
                 WCFService.Ins().GetService("手机查询服务", "12066", "SJCX", "XSDWCFService", typeof(SJCX.SJCXService), typeof(SJCX.ISJCXService), ref lsUrl),
@@ -42,7 +42,7 @@ namespace GALDADEX.Service.Tests
     [CollectionDefinition("svc")]
     public class SvcCollection : ICollectionFixture<Hosts> { }
 
-    public static class T
+    public static class TestTools
     {
         public static TC Client<TC>(string vsUrl)
         {
@@ -58,7 +58,7 @@ namespace GALDADEX.Service.Tests
             return vsPrefix + (DateTime.Now.Ticks / 10000 % 100000000).ToString();
         }
 
-        public static object F(object vObj, string vsField)
+        public static object Field(object vObj, string vsField)
         {
             Type lType = vObj as Type ?? vObj.GetType();
             return lType.GetField(vsField, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).GetValue(vObj is Type ? null : vObj);

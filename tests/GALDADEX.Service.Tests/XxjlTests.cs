@@ -29,13 +29,13 @@ namespace GALDADEX.Service.Tests
     [Collection("svc")]
     public class XxjlTests
     {
-        private IInfoClient iClient = T.Client<IInfoClient>("http://localhost:18123/GALDADEXInfoServer/InfoServer");
-        private string A = T.Uid("A"), B = T.Uid("B"), C = T.Uid("C");
+        private IInfoClient iClient = TestTools.Client<IInfoClient>("http://localhost:18123/GALDADEXInfoServer/InfoServer");
+        private string A = TestTools.Uid("A"), B = TestTools.Uid("B"), C = TestTools.Uid("C");
 
         public XxjlTests()
         {
             foreach (string lsId in new[] { A, B, C })
-                T.Exec("insert into operator(operator_id,operator_name,dm,select_code,sign) values(@p0,@p1,@p0,@p0,'01')", lsId, "名" + lsId);
+                TestTools.Exec("insert into operator(operator_id,operator_name,dm,select_code,sign) values(@p0,@p1,@p0,@p0,'01')", lsId, "名" + lsId);
             Assert.Equal("", iClient.ConnectServer(A, "Drug"));
         }
 
@@ -54,7 +54,7 @@ namespace GALDADEX.Service.Tests
             }
             byte[] laFile = { 1, 2, 3, 0, 255 };
             dsInfo.InfoRecordFileRow f = ds.InfoRecordFile.NewInfoRecordFileRow();
-            f.InfoId = "New"; f.FName = T.Uid("f") + ".bin";
+            f.InfoId = "New"; f.FName = TestTools.Uid("f") + ".bin";
             ds.InfoRecordFile.AddInfoRecordFileRow(f);
             dsInfo.InfoRecordFileBlobRow b = ds.InfoRecordFileBlob.NewInfoRecordFileBlobRow();
             b.FName = f.FName; b.FBlob = laFile; b.FLength = laFile.Length;
@@ -129,7 +129,7 @@ namespace GALDADEX.Service.Tests
             r.InfoId = "New"; r.FsrId = A; r.InfoContent = "号"; r.FsDate = DateTime.Now;
             ds.InfoRecord.AddInfoRecordRow(r);
             dsInfo.InfoReaderRow rd = ds.InfoReader.NewInfoReaderRow();
-            rd.InfoId = "New"; rd.CkrId = T.Uid("R") + ds.GetHashCode();
+            rd.InfoId = "New"; rd.CkrId = TestTools.Uid("R") + ds.GetHashCode();
             ds.InfoReader.AddInfoReaderRow(rd);
             Assert.Equal("", iClient.SaveInfo(ds));
             return iClient.GetInfoRecord(rd.CkrId).InfoRecord[0].InfoId.Substring(2, 2);
@@ -139,14 +139,14 @@ namespace GALDADEX.Service.Tests
         public void NewNumbersCarryTheOperatorsSignOrZZWithoutHisRow()
         {
             Assert.Equal("01", SignOfNewMessage());
-            Assert.Equal("", iClient.ConnectServer(T.Uid("none"), "Drug")); // no such operator: sign ZZ
+            Assert.Equal("", iClient.ConnectServer(TestTools.Uid("none"), "Drug")); // no such operator: sign ZZ
             Assert.Equal("ZZ", SignOfNewMessage());
         }
 
         [Fact]
         public void FlowSetIsInsertedUpdatedReadBackAndAnUnknownIdRefused()
         {
-            string lsFlow = T.Uid("流程"), lsState = "", lsMemo = "";
+            string lsFlow = TestTools.Uid("流程"), lsState = "", lsMemo = "";
             Assert.Equal("", iClient.SetFlowSet(lsFlow, "短信", "N", "新"));
             Assert.Equal("", iClient.SetFlowSet(lsFlow, "短信", "Y", "改"));
             Assert.Equal("", iClient.GetFlowSet(lsFlow, "", ref lsState, ref lsMemo));
@@ -160,10 +160,10 @@ namespace GALDADEX.Service.Tests
             dsInfo ds = iClient.GetOperator(B);
             Assert.Equal("名" + B + "|N", ds._operator[0].operator_name + "|" + ds._operator[0].Choosed);
 
-            string lsFunc = T.Uid("F");
-            T.Exec("insert into sysFunc(function_id,function_name) values(@p0,@p1)", lsFunc, "消息");
-            T.Exec("insert into operator_function(operator_id,function_id,auth_right) values(@p0,@p1,'Y')", A, lsFunc);
-            T.Exec("insert into operator_function(operator_id,function_id,auth_right) values(@p0,@p1,'N')", B, lsFunc);
+            string lsFunc = TestTools.Uid("F");
+            TestTools.Exec("insert into sysFunc(function_id,function_name) values(@p0,@p1)", lsFunc, "消息");
+            TestTools.Exec("insert into operator_function(operator_id,function_id,auth_right) values(@p0,@p1,'Y')", A, lsFunc);
+            TestTools.Exec("insert into operator_function(operator_id,function_id,auth_right) values(@p0,@p1,'N')", B, lsFunc);
             Assert.Equal("", iClient.CheckRight(A, lsFunc));
             Assert.Equal("对不起，你无此权限〖消息(" + lsFunc + ")〗！", iClient.CheckRight(B, lsFunc));
             Assert.Equal("对不起，你无此权限〖" + lsFunc + "〗！", iClient.CheckRight(C, lsFunc));

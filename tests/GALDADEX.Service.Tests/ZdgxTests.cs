@@ -11,7 +11,7 @@ namespace GALDADEX.Service.Tests
     [Collection("svc")]
     public class ZdgxTests
     {
-        private IUpdateService iClient = T.Client<IUpdateService>("http://localhost:11999/GALDADEXAutoUpdateService/AutoUpdateService");
+        private IUpdateService iClient = TestTools.Client<IUpdateService>("http://localhost:11999/GALDADEXAutoUpdateService/AutoUpdateService");
 
         private void Upload(string vsName, byte[] vaData, int viVersion)
         {
@@ -33,12 +33,12 @@ namespace GALDADEX.Service.Tests
 
             Assert.Equal(2, iClient.GetVerision());
             Assert.Equal(new[] { "zb.bin" }, iClient.GetFileList(1));
-            Assert.Equal(la, T.Read(iClient.GetFileStream("za.txt")));
-            Assert.Contains("za.txt", Encoding.UTF8.GetString(T.Read(iClient.GetFileStream("UpdateList.dat"))));
+            Assert.Equal(la, TestTools.Read(iClient.GetFileStream("za.txt")));
+            Assert.Contains("za.txt", Encoding.UTF8.GetString(TestTools.Read(iClient.GetFileStream("UpdateList.dat"))));
             Directory.CreateDirectory("TempFile");
             Array.ForEach(Directory.GetFiles("TempFile"), File.Delete);
-            Assert.Equal(lb, T.Gunzip(T.Read(iClient.GetFileStreamGZip("zb.bin"))));
-            Assert.True(T.Until(() => Directory.GetFiles("TempFile").Length == 0)); // the temporary gzip file goes once sent
+            Assert.Equal(lb, TestTools.Gunzip(TestTools.Read(iClient.GetFileStreamGZip("zb.bin"))));
+            Assert.True(TestTools.Until(() => Directory.GetFiles("TempFile").Length == 0)); // the temporary gzip file goes once sent
             Assert.Equal(lb.Length, iClient.GetFileLength("zb.bin"));
 
             int liParts = iClient.GetFileSubTotleNum("zb.bin");
@@ -46,10 +46,10 @@ namespace GALDADEX.Service.Tests
             MemoryStream lJoined = new MemoryStream();
             for (int i = 1; i <= liParts; i++)
             {
-                byte[] lPart = T.Read(iClient.GetSubFileStream("zb.bin+3+" + i.ToString("000")));
+                byte[] lPart = TestTools.Read(iClient.GetSubFileStream("zb.bin+3+" + i.ToString("000")));
                 lJoined.Write(lPart, 0, lPart.Length);
             }
-            Assert.Equal(lb, T.Gunzip(lJoined.ToArray()));
+            Assert.Equal(lb, TestTools.Gunzip(lJoined.ToArray()));
             Upload("zb.bin", la, 2); // uploaded again, smaller: only its own part is left
             Assert.Equal(new[] { "zb.bin+1+001" }, Directory.GetFiles("CompressFiles", "zb.bin+*").Select(Path.GetFileName));
 
@@ -79,11 +79,11 @@ namespace GALDADEX.Service.Tests
             File.WriteAllText(lsPath, "zc");
             frmAutoUpdateHost lForm = new frmAutoUpdateHost();
             lForm.Show();
-            ListView lvFiles = (ListView)T.F(lForm, "lvFiles");
+            ListView lvFiles = (ListView)TestTools.Field(lForm, "lvFiles");
 
             Assert.Equal("", lForm.AddFile(lsPath, 4));
             Assert.Equal("zc.txt=4", lvFiles.Items[0].Text + "=" + lvFiles.Items[0].SubItems[1].Text);
-            Assert.Equal("当前版本：4", ((Label)T.F(lForm, "lblVersion")).Text);
+            Assert.Equal("当前版本：4", ((Label)TestTools.Field(lForm, "lblVersion")).Text);
             Assert.Equal("zc", File.ReadAllText(Path.Combine("UpdateSourceFiles", "zc.txt")));
 
             Assert.Equal("", lForm.RemoveFile("zc.txt"));
